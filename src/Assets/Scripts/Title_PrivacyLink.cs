@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Title_PrivacyLink : MonoBehaviour
+{
+    private Vector2 tp;
+    private Collider2D col;
+
+    void Update()
+    {
+        if ( Input.GetMouseButtonDown( 0 ) )
+        {
+            tp = Camera.main.ScreenToWorldPoint( Input.mousePosition );
+            col = Physics2D.OverlapPoint( tp );
+            if ( ( col != null ) && ( col.gameObject == this.gameObject ) )
+            {
+                Application.OpenURL( "https://games.example/unity/privacy" );
+            }
+        }
+    }
+}
