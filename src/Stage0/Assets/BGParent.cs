@@ -29,7 +29,7 @@ public class BGParent : MonoBehaviour {
 		bgh = h;
 	}
 
-	public void SetChip(int x, int y, int num, float tr, float tg, float tb) {
+	public void SetChip(int x, int y, int num, float tr = 1, float tg = 1, float tb = 1) {
 		BGChip bGChip = chipGO[y * bgw + x].GetComponent<BGChip>();
 
 		bGChip.SetChip(num);
