@@ -106,6 +106,7 @@ namespace UnityEngine
 
 		public static void Reload() { values = null; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
+		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out int v) ? v : defaultValue; }
 
 		public static void Save()

@@ -17,6 +17,14 @@ namespace UnityPlayer
 				case "rogo": Rogo(); break;
 				case "title": Title(); break;
 				case "stest": STest(); break;
+				case "fsel": FSel(); break;
+				case "ssel": SSel(); break;
+				case "ishop": IShop(); break;
+				case "datab": DataB(); break;
+				case "clear": Clear(); break;
+				case "over": Over(); break;
+				case "staffr": StaffR(); break;
+				case "storyd_0": case "storyd_1": case "storyd_2": case "storyd_3": case "storyd_4": case "storyd_5": StoryD(name); break;
 				default: Engine.Log("no such scene: " + name); break;
 			}
 		}
@@ -31,6 +39,7 @@ namespace UnityPlayer
 				GameObject charChip = Spr("CharChip", 0, 0);
 				charChip.AddComponent<CharChip>();
 				Engine.RegisterPrefab("Prefabs/CharChip", charChip);
+				MenuPrefabs();
 			});
 		}
 
@@ -104,6 +113,14 @@ namespace UnityPlayer
 			Button("Button_STest", 0, -0.6f, 96, 24);
 			Button("PrivacyLink", 1.5f, -1.1f, 80, 16, "Untagged").AddComponent<Title_PrivacyLink>();
 			Ctrl<Title_ButtonCtrl>();
+		}
+
+		static void FSel()
+		{
+			Button("Button_FileA", 0, 0.5f, 160, 32);
+			Button("Button_FileB", 0, 0, 160, 32);
+			Button("Button_FileC", 0, -0.5f, 160, 32);
+			Ctrl<FSel_ButtonCtrl>();
 		}
 
 		static void STest()
