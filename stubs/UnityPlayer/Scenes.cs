@@ -18,6 +18,7 @@ namespace UnityPlayer
 				case "title": Title(); break;
 				case "stest": STest(); break;
 				case "fsel": FSel(); break;
+				case "game": Game(); break;
 				case "ssel": SSel(); break;
 				case "ishop": IShop(); break;
 				case "datab": DataB(); break;
@@ -40,6 +41,7 @@ namespace UnityPlayer
 				charChip.AddComponent<CharChip>();
 				Engine.RegisterPrefab("Prefabs/CharChip", charChip);
 				MenuPrefabs();
+				GamePrefabs();
 			});
 		}
 

@@ -203,7 +203,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                         
                         case 96: case 97: break;
                     }
-                    if (0 <= enn && enn < 98)
+                    if (96 <= enn && enn < 98)
                         Clash();
                 }
 
