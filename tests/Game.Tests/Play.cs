@@ -19,11 +19,12 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs"));
 		}
 
+		// With no scene, statics can be set before Start.
 		public Play(string scene, bool keepSave = false)
 		{
 			if (!keepSave) File.Delete(PlayerPrefs.FilePath);
 			Player = new Player(Out);
-			Player.Start(scene);
+			if (scene != null) Player.Start(scene);
 		}
 
 		// Runs the commands, one a line, and returns what they printed.
