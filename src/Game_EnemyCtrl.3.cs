@@ -372,7 +372,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 															for(i=0; i<4; i++){
 																if (ena[3]==i){ continue; }
 																enOB = enpEB.EnemyBorn(-1, 96, 
-                                                                                       (ena[3]*4+6)*16+8, 200,
+                                                                                       (i*4+6)*16+8, 200,
                                                                                        false, 7, 0, null); // 削除
 				    		   				    				mainBGP.SetChip(i*4+6, 12, 0, 1, 1, 1);
 						    	   				    			mainBGP.SetChip(i*4+6, 11, 0, 1, 1, 1);
