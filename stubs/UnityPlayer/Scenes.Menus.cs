@@ -1,6 +1,5 @@
 // Stand-in for the Unity player's scene files: the menu scenes (ssel, ishop, datab, clear, over, staffr).
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace UnityPlayer
 {
@@ -55,12 +54,7 @@ namespace UnityPlayer
 			Chars("CharParent_Price", -0.3f, 0.1f);
 			Button("Button_BPlay", 0.6f, 0.1f, 64, 24);
 			Button("Button_OK", 1.5f, -0.95f, 64, 24);
-			// Gana's words: CharaTalk on TalkBack, with the name, the lines and the tap mark.
-			Transform back = Obj("TalkBack", -0.3f, -0.6f).transform;
-			Txt("TalkName", -1.3f, 0.2f, back);
-			Txt("TalkLines", -1.3f, 0f, back);
-			Txt("TalkTap", 1.3f, -0.2f, back).enabled = false;
-			back.gameObject.AddComponent<CharaTalk>();
+			TalkBox(-0.3f, -0.6f, 1.3f);	// Gana's words
 			Ctrl<IShop_ButtonCtrl>();
 		}
 

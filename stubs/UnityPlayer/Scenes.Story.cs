@@ -1,6 +1,5 @@
 // Stand-in for the Unity player's scene files: the story scenes storyd_0 .. storyd_5.
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace UnityPlayer
 {
@@ -48,13 +47,7 @@ namespace UnityPlayer
 					Spr("Ci", 3.1f, -0.13f);
 					break;
 			}
-			GameObject back = Spr("TalkBack", 0, -0.9f);
-			back.AddComponent<CharaTalk>();
-			Txt("TalkName", -1.8f, 0.22f, back.transform);
-			Txt("TalkLines", -1.8f, 0.05f, back.transform);
-			Text tap = Txt("TalkTap", 1.8f, -0.22f, back.transform);
-			tap.text = "▼";
-			tap.enabled = false;
+			TalkBox(0, -0.9f, 1.8f);
 			Ctrl<StoryD_ButtonCtrl>();
 		}
 	}

@@ -96,6 +96,19 @@ namespace UnityPlayer
 			return Obj(name, x, y, parent).AddComponent<Text>();
 		}
 
+		// CharaTalk on TalkBack, with the speaker's name, the lines and the tap mark (hidden until a line is all shown),
+		// w units left and right of its centre.
+		static void TalkBox(float x, float y, float w)
+		{
+			GameObject back = Spr("TalkBack", x, y);
+			back.AddComponent<CharaTalk>();
+			Txt("TalkName", -w, 0.22f, back.transform);
+			Txt("TalkLines", -w, 0.05f, back.transform);
+			Text tap = Txt("TalkTap", w, -0.22f, back.transform);
+			tap.text = "▼";
+			tap.enabled = false;
+		}
+
 		static T Ctrl<T>() where T : MonoBehaviour, new()
 		{
 			return new GameObject(typeof(T).Name).AddComponent<T>();

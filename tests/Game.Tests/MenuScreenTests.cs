@@ -74,12 +74,11 @@ namespace Game.Tests
 			Assert.True(SR("StageSel_castle").enabled);
 		}
 
-		[Theory]
-		[InlineData("ssel")]
-		[InlineData("over")]
-		public void OkOnStageSelectOrGameOver_SavesTheFileAndGoesToTitle(string scene)
+		// Stage select's OK takes the same path in SaveFileTests.
+		[Fact]
+		public void GameOver_Ok_SavesTheFileAndGoesToTitle()
 		{
-			Play p = new Play(scene);
+			Play p = new Play("over");
 			Game_WarpJudge.savedn = 1;
 			Game_WarpJudge.cstage = 4;
 			Game_WarpJudge.coin = 321;
