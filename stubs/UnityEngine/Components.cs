@@ -48,7 +48,8 @@ namespace UnityEngine
 		{
 			Box(out float ax0, out float ay0, out float ax1, out float ay1);
 			o.Box(out float bx0, out float by0, out float bx1, out float by1);
-			return ax0 < bx1 && bx0 < ax1 && ay0 < by1 && by0 < ay1;
+			// A box with no width or no height has no shape and touches nothing.
+			return ax0 < ax1 && ay0 < ay1 && bx0 < bx1 && by0 < by1 && ax0 < bx1 && bx0 < ax1 && ay0 < by1 && by0 < ay1;
 		}
 
 		internal bool Holds(Vector2 p)

@@ -133,7 +133,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Enemies_TouchTakesALifePointAndMyBlinksUnhurtable_LiftsCarryMy()
+		public void Enemies_TouchTakesALifePointAndMyBlinksUnhurtable_LiftsCarryMy_BurnersHurtOnlyWhileBurning()
 		{
 			Play p = Stage(0);
 			for (int i = 0; i < 300 && Game_MyCtrl.mylife == 8; i++) p.Run("frames 1");
@@ -153,6 +153,15 @@ namespace Game.Tests
 			float x = Game_MyCtrl.myx;
 			p.Run("frames 30");
 			Assert.Equal(x + 30, Game_MyCtrl.myx);
+			Field();
+			p.Run("frames 60");
+			// A floor burner at My's feet: off (no height) for its first 20 frames, then it burns.
+			Game_MyCtrl.myx = 40;
+			Born(27, 40, 56);
+			p.Run("frames 19");
+			Assert.Equal(7, Game_MyCtrl.mylife);
+			p.Run("frames 3");
+			Assert.Equal(6, Game_MyCtrl.mylife);
 			Assert.DoesNotContain("exception in", p.Out.ToString());
 		}
 
