@@ -168,6 +168,12 @@ namespace Game.Tests
 			Assert.Equal(-2f, X("backg"));
 			Assert.Contains(Refused, p.Run("click Button_BNext", "click Button_BPlay", "frames 40"));
 			Assert.Equal(-2f, X("backg"));
+			// A shorter name after a longer one leaves none of the longer one's characters.
+			p.Run("click Button_BPrev", "click Button_BPrev", "click Button_BPlay", "frames 40");
+			Assert.Equal("4 DAI AA", Chars("CharParent_DCName_1"));
+			p.Run("click Button_Delete", "frames 40", "click Button_BNext", "click Button_BPlay", "frames 40");
+			Assert.Equal("MONAR", Chars("CharParent_DCName_1"));
+			p.Run("click Button_Delete", "frames 40");
 			p.Run("click Button_OK", "frames 105");
 			Assert.Equal("ssel", p.Scene);
 		}

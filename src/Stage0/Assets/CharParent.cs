@@ -32,6 +32,9 @@ public class CharParent : MonoBehaviour {
 
 			charLen++;
 		}
+		for(int i = charLen; i < this.transform.childCount; i++) {
+			Destroy(this.transform.GetChild(i).gameObject);
+		}
 	}
 
 	public void ClrText() {
