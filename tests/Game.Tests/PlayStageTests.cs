@@ -162,6 +162,10 @@ namespace Game.Tests
 			Assert.Equal(7, Game_MyCtrl.mylife);
 			p.Run("frames 3");
 			Assert.Equal(6, Game_MyCtrl.mylife);
+			// A hover born at My's height fires once it has held that height for 30 frames.
+			Field();
+			Born(22, 200, 63);
+			Assert.Contains("sound: se setrack_7 ", p.Run("frames 45"));
 			Assert.DoesNotContain("exception in", p.Out.ToString());
 		}
 

@@ -1313,7 +1313,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			
 			// アクションと独自情報の初期化
 			ena [1] = 0;
-			ena [2] = 0;
+			ena [2] = 30;
 		}
 		
 		// 移動量をリセット
