@@ -227,8 +227,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 									if (enn==86){
 										col.gameObject.GetComponent<Game_EnemyCtrl>().DestroyEnemy();
 										
-                                        if (endie==false){ 
-                                            endie = true; 
+                                        if (col.gameObject.GetComponent<Game_EnemyCtrl>().endie==false){ 
+                                            col.gameObject.GetComponent<Game_EnemyCtrl>().endie = true; 
                                             Game_MyCtrl.myatcn--; 
                                         }
 									} else { 
