@@ -656,7 +656,7 @@ void Grenade0() {
                 endie = true;
                 Game_MyCtrl.myatcn--;
             }
-            GameObject tn = enpEB.EnemyBorn(-1, 97 , enx + px, eny + py, false, 0, 1, null);
+            enpEB.EnemyBorn(-1, 97 , enx + px, eny + py, false, 0, 1, null);
             DestroyEnemy();
         }
     }
@@ -848,7 +848,7 @@ void Shot2() {
         encvy = shb.w;
         // replace
         if (encvy == 0) {
-            GameObject tn = enpEB.EnemyBorn(-1, 78 , enx + px, eny + py - 5, false, 0, 0, null);
+            enpEB.EnemyBorn(-1, 78 , enx + px, eny + py - 5, false, 0, 0, null);
             DestroyEnemy(); 
         }
     }

@@ -14,7 +14,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0.0f;
 		envy = 0.0f;
 		
-		GameObject newobj;
 		if(!endie){
 			switch((int)ena[1]){
 				case 0:
@@ -192,10 +191,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2] % 27.0f == 9.0f){
 						soundM.sePlay(7,0.75f);
 						if(enx <= Game_MyCtrl.myx){
-							newobj = enpEB.EnemyBorn(-1,62,enx+12.0f,eny-3.0f,false,0.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,62,enx+12.0f,eny-3.0f,false,0.0f,0.0f,null);
 						}
 						else{
-							newobj = enpEB.EnemyBorn(-1,62,enx-12.0f,eny-3.0f,false,1.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,62,enx-12.0f,eny-3.0f,false,1.0f,0.0f,null);
 						}
 					}
 					else if(ena[2] == 0.0f){
@@ -210,10 +209,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2] == 15.0f){
 						soundM.sePlay(8,0.75f);
 						if(enx <= Game_MyCtrl.myx){
-							newobj = enpEB.EnemyBorn(-1,65,enx+18.0f,eny-3.0f,false,0.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,65,enx+18.0f,eny-3.0f,false,0.0f,0.0f,null);
 						}
 						else{
-							newobj = enpEB.EnemyBorn(-1,65,enx-18.0f,eny-3.0f,false,1.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,65,enx-18.0f,eny-3.0f,false,1.0f,0.0f,null);
 						}
 					}
 					else if(ena[2] == 0.0f){
@@ -260,7 +259,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envy = 0.0f;
 		
 		float num;
-		GameObject newobj;
 		if(!endie){
 			switch((int)ena[1]){
 				case 0:
@@ -445,10 +443,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						if(ena[2] == 3.0f){
 							soundM.sePlay(10,0.75f);
 							if(enx <= Game_MyCtrl.myx){
-								newobj = enpEB.EnemyBorn(-1,68,enx+22.0f,eny,false,0.0f,0.0f,null);
+								enpEB.EnemyBorn(-1,68,enx+22.0f,eny,false,0.0f,0.0f,null);
 							}
 							else{
-								newobj = enpEB.EnemyBorn(-1,68,enx-22.0f,eny,false,1.0f,0.0f,null);
+								enpEB.EnemyBorn(-1,68,enx-22.0f,eny,false,1.0f,0.0f,null);
 							}
 						}
 						else if(ena[2] == 0.0f){
@@ -486,10 +484,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}
 					else if(encvy == -0.125f){
 						soundM.sePlay(9,0.75f);
-						newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,4.0f,0.0f,null);
+						enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,4.0f,0.0f,null);
 						if(ena[2] == 1.0f){
-							newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,3.0f,0.0f,null);
-							newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,5.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,3.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,5.0f,0.0f,null);
 						}
 					}
 					if(ena[2] == 0.0f){
@@ -536,9 +534,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						}
 						else if(encvy == -0.125f){
 							soundM.sePlay(9,0.75f);
-							newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,3.0f,0.0f,null);
-							newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,4.0f,0.0f,null);
-							newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,5.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,3.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,4.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,5.0f,0.0f,null);
 						}
 					}
 					if(ena[2] == 0.0f){
@@ -584,7 +582,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0.0f;
 		envy = 0.0f;
 		
-		GameObject newobj;
 		if(!endie){
 			switch((int)ena[1]){
 				case 0:
@@ -747,10 +744,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(20,0.5f);
 						ena[3]++;
 						if(ena[1] == 3.0f){
-							newobj = enpEB.EnemyBorn(-1,86,enx+32.0f,eny-4.0f,false,0.0f,0.0f,gameObject);
+							enpEB.EnemyBorn(-1,86,enx+32.0f,eny-4.0f,false,0.0f,0.0f,gameObject);
 						}
 						else{
-							newobj = enpEB.EnemyBorn(-1,86,enx+32.0f,eny-4.0f,false,0.0f,1.0f,gameObject);
+							enpEB.EnemyBorn(-1,86,enx+32.0f,eny-4.0f,false,0.0f,1.0f,gameObject);
 						}
 					}
 					else if(ena[2] == 0.0f){
@@ -765,10 +762,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2] == 16.0f){
 						soundM.sePlay(21,0.75f);
 						if(enx <= Game_MyCtrl.myx){
-							newobj = enpEB.EnemyBorn(-1,73,enx+1.0f,eny-2.0f,false,0.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,73,enx+1.0f,eny-2.0f,false,0.0f,0.0f,null);
 						}
 						else{
-							newobj = enpEB.EnemyBorn(-1,73,enx-1.0f,eny-2.0f,false,1.0f,0.0f,null);
+							enpEB.EnemyBorn(-1,73,enx-1.0f,eny-2.0f,false,1.0f,0.0f,null);
 						}
 					}
 					else if(ena[2] == 0.0f){
@@ -813,7 +810,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0.0f;
 		envy = 0.0f;
 		
-		GameObject newobj;
 		if(!endie){
 			switch((int)ena[1]){
 				case 0:
@@ -995,7 +991,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}
 					else if(encvy == -0.125f){
 						soundM.sePlay(9,0.75f);
-						newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,7.0f,0.0f,null);
+						enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,7.0f,0.0f,null);
 					}
 					break;
 				case 2:
@@ -1040,10 +1036,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						if(ena[2] == 5.0f){
 							ena[3]++;
 							if(enx <= Game_MyCtrl.myx){
-								newobj = enpEB.EnemyBorn(-1,87,enx,eny+7.0f,false,0.0f,0.0f,gameObject);
+								enpEB.EnemyBorn(-1,87,enx,eny+7.0f,false,0.0f,0.0f,gameObject);
 							}
 							else{
-								newobj = enpEB.EnemyBorn(-1,87,enx,eny+7.0f,false,0.0f,1.0f,gameObject);
+								enpEB.EnemyBorn(-1,87,enx,eny+7.0f,false,0.0f,1.0f,gameObject);
 							}
 						}
 						else if(ena[2] == 0.0f){
@@ -1064,9 +1060,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					}
 					else if(encvy == 4.625f || encvy == -4.625f){
 						soundM.sePlay(9,0.75f);
-						newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,6.0f,0.0f,null);
-						newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,7.0f,0.0f,null);
-						newobj = enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,8.0f,0.0f,null);
+						enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,6.0f,0.0f,null);
+						enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,7.0f,0.0f,null);
+						enpEB.EnemyBorn(-1,81,enx,eny-4.0f,false,8.0f,0.0f,null);
 					}
 					break;
 			}

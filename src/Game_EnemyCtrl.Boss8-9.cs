@@ -186,11 +186,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(encvy==0){
 						soundM.sePlay(13,0.75f);
 						ena[2]--;
-						GameObject tetu=enpEB.EnemyBorn(-1,75,enx,eny-8,false,0,0,null);
-						GameObject tetu2=enpEB.EnemyBorn(-1,75,enx,eny-8,false,1,0,null);
+						enpEB.EnemyBorn(-1,75,enx,eny-8,false,0,0,null);
+						enpEB.EnemyBorn(-1,75,enx,eny-8,false,1,0,null);
 						if(enlife<=12.5f){
-							tetu=enpEB.EnemyBorn(-1,75,enx,eny-8,false,2,0,null);
-							tetu2=enpEB.EnemyBorn(-1,75,enx,eny-8,false,3,0,null);
+							enpEB.EnemyBorn(-1,75,enx,eny-8,false,2,0,null);
+							enpEB.EnemyBorn(-1,75,enx,eny-8,false,3,0,null);
 						}
 						if(ena[2]==0){
 							ena[1]=0;
@@ -284,11 +284,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2]==5){
 						soundM.sePlay(10,0.75f);
 						ena[3]++;
-						GameObject tetu=enpEB.EnemyBorn(-1,88,enx,eny-4,false,0,(ena[1]-4)*3+(1),gameObject);
+						enpEB.EnemyBorn(-1,88,enx,eny-4,false,0,(ena[1]-4)*3+(1),gameObject);
 						if(enlife<=12.5f){
 							ena[3]+=2;
-							tetu=enpEB.EnemyBorn(-1,88,enx,eny-4,false,0,(ena[1]-4)*3,gameObject);
-							tetu=enpEB.EnemyBorn(-1,88,enx,eny-4,false,0,(ena[1]-4)*3+(2),gameObject);
+							enpEB.EnemyBorn(-1,88,enx,eny-4,false,0,(ena[1]-4)*3,gameObject);
+							enpEB.EnemyBorn(-1,88,enx,eny-4,false,0,(ena[1]-4)*3+(2),gameObject);
 						}
 					}else if(ena[2]==0){
 						ena[1]=0;
@@ -553,30 +553,30 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2]%40==39){
 						soundM.sePlay(8,0.75f);
 						for(int i=0;i<3;i++){
-							GameObject tetu=enpEB.EnemyBorn(-1,89,i*16+(Game_MyCtrl.myx-16),24,false,0,0,null);
+							enpEB.EnemyBorn(-1,89,i*16+(Game_MyCtrl.myx-16),24,false,0,0,null);
 						}
 					}
 					break;
 				case 1:
 					if(ena[2]%50==39){
 						soundM.sePlay(9,0.75f);
-						GameObject tetu=enpEB.EnemyBorn(-1,90,enx,eny-4,false,0,0,null);
-						tetu=enpEB.EnemyBorn(-1,90,enx,eny-4,false,1,0,null);
+						enpEB.EnemyBorn(-1,90,enx,eny-4,false,0,0,null);
+						enpEB.EnemyBorn(-1,90,enx,eny-4,false,1,0,null);
 					}
 					break;
 				case 2:
 					if(ena[2]==40){
 						soundM.sePlay(25,0.75f);
-						GameObject tetu=enpEB.EnemyBorn(-1,91,enx-47,eny-47,false,0,0,null);
-						tetu=enpEB.EnemyBorn(-1,91,enx+47,eny-47,false,0,0,null);
-						tetu=enpEB.EnemyBorn(-1,91,enx-47,eny+47,false,0,0,null);
-						tetu=enpEB.EnemyBorn(-1,91,enx+47,eny+47,false,0,0,null);
+						enpEB.EnemyBorn(-1,91,enx-47,eny-47,false,0,0,null);
+						enpEB.EnemyBorn(-1,91,enx+47,eny-47,false,0,0,null);
+						enpEB.EnemyBorn(-1,91,enx-47,eny+47,false,0,0,null);
+						enpEB.EnemyBorn(-1,91,enx+47,eny+47,false,0,0,null);
 					}
 					break;
 				case 3:
 					if(ena[2]==40){
 						soundM.sePlay(24,0.75f);
-						GameObject tetu=enpEB.EnemyBorn(-1,92,enx,eny+14,false,0,0,null);
+						enpEB.EnemyBorn(-1,92,enx,eny+14,false,0,0,null);
 					}
 					break;
 				}

@@ -143,7 +143,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0;
 		envy = 0;
 		
-		GameObject enObj;
 		switch ((int)ena [1]) {
 			
 		// 通常時
@@ -248,9 +247,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					// 誘導弾発射→▼誘導弾生成
 					soundM.sePlay (10, 0.75f);
 					if (enx <= Game_MyCtrl.myx) {
-						enObj = enpEB.EnemyBorn (-1, 68, enx + 22, eny, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 68, enx + 22, eny, false, 0, 0, null);
 					} else {
-						enObj = enpEB.EnemyBorn (-1, 68, enx - 22, eny, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 68, enx - 22, eny, false, 1, 0, null);
 					}
 				} else if (ena [2] == 0) {
 					// アクションと独自情報の初期化
@@ -333,7 +332,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0;
 		envy = 0;
 		
-		GameObject enObj;
 		switch ((int)ena [1]) {
 			
 		// 通常時
@@ -448,9 +446,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						// 誘導弾発射→▼誘導弾生成
 						soundM.sePlay (7, 0.75f);
 						if (enx <= Game_MyCtrl.myx) {
-							enObj = enpEB.EnemyBorn (-1, 62, enx + 12, eny - 4, false, 0, 0, null);
+							enpEB.EnemyBorn (-1, 62, enx + 12, eny - 4, false, 0, 0, null);
 						} else {
-							enObj = enpEB.EnemyBorn (-1, 62, enx - 12, eny - 4, false, 1, 0, null);
+							enpEB.EnemyBorn (-1, 62, enx - 12, eny - 4, false, 1, 0, null);
 						}
 					// カウント値が0の時、判定をもとに戻す
 					} else if (ena [2] == 0) {
@@ -537,8 +535,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					// 移動量が0の時、弾発射→▼誘導弾生成
 					if (encvy == 0) {
 						soundM.sePlay (13, 0.75f);
-						enObj = enpEB.EnemyBorn (-1, 75, enx, eny - 8, false, 0, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 75, enx, eny - 8, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 75, enx, eny - 8, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 75, enx, eny - 8, false, 1, 0, null);
 						
 						// 通常状態へ
 						ena [1] = 0;
@@ -663,7 +661,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envy = 0;
 		
 		float temp_f;
-		GameObject enObj;
 		switch ((int)ena [1]) {
 			
 		// 通常時
@@ -757,9 +754,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						// 誘導弾発射→▼誘導弾生成
 						soundM.sePlay (7, 0.75f);
 						if (enx <= Game_MyCtrl.myx) {
-							enObj = enpEB.EnemyBorn (-1, 76, enx + 10, eny - 4, false, 0, 0, null);
+							enpEB.EnemyBorn (-1, 76, enx + 10, eny - 4, false, 0, 0, null);
 						} else {
-							enObj = enpEB.EnemyBorn (-1, 76, enx - 10, eny - 4, false, 1, 0, null);
+							enpEB.EnemyBorn (-1, 76, enx - 10, eny - 4, false, 1, 0, null);
 						}
 					}
 				}
@@ -847,7 +844,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			// カウント値が0の時弾発射→▼誘導弾生成
 			if (ena [2] == 0) {
 				soundM.sePlay (13, 0.5f);
-				GameObject enObj = enpEB.EnemyBorn (-1, 77, enx, eny, false, 0, 0, null);
+				enpEB.EnemyBorn (-1, 77, enx, eny, false, 0, 0, null);
 				
 				ena [2] = 30;
 			}
@@ -958,8 +955,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					// 移動量が0になったら▽、弾発射→▼誘導弾生成
 					if (encvy == 0) {
 						soundM.sePlay (13, 0.75f);
-						GameObject enObj = enpEB.EnemyBorn (-1, 75, enx, eny - 4, false, 0, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 75, enx, eny - 4, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 75, enx, eny - 4, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 75, enx, eny - 4, false, 1, 0, null);
 						
 						// ■上に戻って止まって終了
 						ena [1] = 2;
@@ -1022,7 +1019,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0;
 		envy = 0;
 		
-		GameObject enObj;
 		switch ((int)ena [1]) {
 			
 		// 通常時
@@ -1079,9 +1075,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if (ena [2] == 35) {
 					soundM.sePlay (7, 0.75f);
 					if (enx <= Game_MyCtrl.myx) {
-						enObj = enpEB.EnemyBorn (-1, 62, enx + 12, eny, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 62, enx + 12, eny, false, 0, 0, null);
 					} else {
-						enObj = enpEB.EnemyBorn (-1, 62, enx - 12, eny, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 62, enx - 12, eny, false, 1, 0, null);
 					}
 				} else if (ena [2] == 0) {
 					// 通常状態へ
@@ -1262,11 +1258,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			// 王冠が弾けるタイミングで王冠生み出し
 			if (ena [2] == 15) {
 				soundM.sePlay (13, 0.5f);
-				GameObject enObj = enpEB.EnemyBorn (-1, 79, enx, eny, false, 1, 0, null);
-				enObj = enpEB.EnemyBorn (-1, 79, enx, eny, false, 3, 0, null);
-				enObj = enpEB.EnemyBorn (-1, 79, enx, eny, false, 5, 0, null);
-				enObj = enpEB.EnemyBorn (-1, 79, enx, eny, false, 7, 0, null);
-				enObj = enpEB.EnemyBorn (-1, 79, enx, eny, false, 8, 0, null);
+				enpEB.EnemyBorn (-1, 79, enx, eny, false, 1, 0, null);
+				enpEB.EnemyBorn (-1, 79, enx, eny, false, 3, 0, null);
+				enpEB.EnemyBorn (-1, 79, enx, eny, false, 5, 0, null);
+				enpEB.EnemyBorn (-1, 79, enx, eny, false, 7, 0, null);
+				enpEB.EnemyBorn (-1, 79, enx, eny, false, 8, 0, null);
 			} else if (ena [2] == 0) {
 				// ランダムで75～129、ただし6刻み
 				ena [2] = Random.Range (0, 10) * 6 + 75;
@@ -1368,11 +1364,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					// 弾発射→▼誘導弾生成
 					if (ena [2] == 20) {
 						soundM.sePlay (7, 0.75f);
-						GameObject enObj;
 						if (enx <= Game_MyCtrl.myx) {
-							enObj = enpEB.EnemyBorn (-1, 62, enx + 12, eny + 4, false, 0, 0, null);
+							enpEB.EnemyBorn (-1, 62, enx + 12, eny + 4, false, 0, 0, null);
 						} else {
-							enObj = enpEB.EnemyBorn (-1, 62, enx - 12, eny + 4, false, 1, 0, null);
+							enpEB.EnemyBorn (-1, 62, enx - 12, eny + 4, false, 1, 0, null);
 						}
 					// 終了時、通常状態へ
 					} else if (ena [2] == 0) {
@@ -1414,7 +1409,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0;
 		envy = 0;
 		
-		GameObject enObj;
 		switch ((int)ena [1]) {
 			
 		// 通常時
@@ -1466,15 +1460,15 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					soundM.sePlay (20, 0.5f);
 					// 敵の後ろから王冠生み出し
 					if (enx <= Game_MyCtrl.myx) {
-						enObj = enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 7, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 6, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 5, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 4, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 7, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 6, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 5, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx + 14, eny, false, 4, 0, null);
 					} else {
-						enObj = enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 0, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 1, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 2, 0, null);
-						enObj = enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 3, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 0, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 1, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 2, 0, null);
+						enpEB.EnemyBorn (-1, 79, enx - 14, eny, false, 3, 0, null);
 					}
 				// ena[2]をもとに戻す
 				} else if (ena [2] == 0) {

@@ -217,40 +217,40 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (encvy == -100.0f) // 爆発（円形）_下面
 			{
 				soundM.sePlay((int)eSE.ORIGINAL_35, 0.75f);
-				GameObject enw = enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
+				enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
 				for (int e = 0; e < 3; e++)
 				{
-					enw = enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 3 + e, 0, null);
+					enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 3 + e, 0, null);
 				}
 				DestroyEnemy();
 			}
 			else if (encvy == 100.0f) // 爆発（円形）_上面
 			{
 				soundM.sePlay((int)eSE.ORIGINAL_35, 0.75f);
-				GameObject enw = enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
+				enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
 				for (int e = 0; e < 3; e++)
 				{
-					enw = enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 0 + e, 0, null);
+					enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 0 + e, 0, null);
 				}
 				DestroyEnemy();
 			}
 			else if (encvx == 100.0f) // 爆発（円形）_右面
 			{
 				soundM.sePlay((int)eSE.ORIGINAL_35, 0.75f);
-				GameObject enw = enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
+				enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
 				for (int e = 0; e < 3; e++)
 				{
-					enw = enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 6 + e, 0, null);
+					enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 6 + e, 0, null);
 				}
 				DestroyEnemy();
 			}
 			else if (encvx == -100.0f) // 爆発（円形）_左面
 			{
 				soundM.sePlay((int)eSE.ORIGINAL_35, 0.75f);
-				GameObject enw = enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
+				enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
 				for (int e = 0; e < 3; e++)
 				{
-					enw = enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 9 + e, 0, null);
+					enpEB.EnemyBorn(-1, 85, (enx + px), (eny + py), false, 9 + e, 0, null);
 				}
 				DestroyEnemy();
 			}
@@ -335,7 +335,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			if (encvx == 100.0f) // 爆発（円形）
 			{
 				soundM.sePlay((int)eSE.ORIGINAL_35, 0.5f);
-				GameObject enw = enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
+				enpEB.EnemyBorn(-1, 97, (enx + px), (eny + py), false, 0, 0, null);
 				DestroyEnemy();
 			}
 		}
@@ -522,8 +522,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					encvx == -100.0f || encvx == 100.0f)
 				{
 					soundM.sePlay((int)eSE.ORIGINAL_13, 0.75f);
-					GameObject enw = enpEB.EnemyBorn(-1, 75, enx, eny, false, 0, 0, null);
-					enw = enpEB.EnemyBorn(-1, 75, enx, eny, false, 1, 0, null);
+					enpEB.EnemyBorn(-1, 75, enx, eny, false, 0, 0, null);
+					enpEB.EnemyBorn(-1, 75, enx, eny, false, 1, 0, null);
 					ena[1] = 6; // 全方位爆風
 					encvx = 0;
 					encvy = 0;
@@ -613,7 +613,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
 			if (ent >= 234 || encvx == 0) // 爆発（円形_二段階）
 			{
-				GameObject enw = enpEB.EnemyBorn(-1, 96, (enx + px), (eny + py), false, 0, 0, null);
+				enpEB.EnemyBorn(-1, 96, (enx + px), (eny + py), false, 0, 0, null);
 				DestroyEnemy();
 			}
 		}
@@ -680,7 +680,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				soundM.sePlay((int)eSE.ORIGINAL_13, 0.75f);
 				for (int e = 0; e < 6; e++)
 				{
-					GameObject enw = enpEB.EnemyBorn(-1, 97, (e * 4 + (Game_StageInit.fldw / 2 - 10)) * 16, 2 * 16, false, 1, 0, null);
+					enpEB.EnemyBorn(-1, 97, (e * 4 + (Game_StageInit.fldw / 2 - 10)) * 16, 2 * 16, false, 1, 0, null);
 				}
 				DestroyEnemy();
 			}

@@ -7,7 +7,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		if (col.gameObject == null){ return; }
         
 		float 		dam = 0;
-		GameObject 	enOB;
 		int 		i;
         
 		if (Game_WarpJudge.gamef==1){
@@ -330,7 +329,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 											}
 
 											i = (int)Mathf.Max(Mathf.Round((float)((w+h)/8/4))-1, 0);
-											enOB = enpEB.EnemyBorn(-1, 96, 
+											enpEB.EnemyBorn(-1, 96, 
 											                       enx+px, eny+py,
 											                       false, i,
 											                       0, null);
@@ -341,7 +340,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                                     if (enn!=55){
                                                         soundM.sePlay(15, 0.75f);
                                                     }
-													enOB = enpEB.EnemyBorn(-1, 96, 
+													enpEB.EnemyBorn(-1, 96, 
 													                       enx+px, eny+py,
 													                       false, 7,
 													                       0, null); // 削除
@@ -371,7 +370,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 														if (enn==60){ // シャンブラ
 															for(i=0; i<4; i++){
 																if (ena[3]==i){ continue; }
-																enOB = enpEB.EnemyBorn(-1, 96, 
+																enpEB.EnemyBorn(-1, 96, 
                                                                                        (i*4+6)*16+8, 200,
                                                                                        false, 7, 0, null); // 削除
 				    		   				    				mainBGP.SetChip(i*4+6, 12, 0, 1, 1, 1);
@@ -384,9 +383,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                                                     (col.gameObject.GetComponent<Game_EnemyCtrl>().enn==97 && 
                                                                      col.gameObject.GetComponent<Game_EnemyCtrl>().GetAct(0)>=2)){ // スライダー
                                                                     if (Game_WarpJudge.aadataf[89]){
-                                                                        enOB = enpEB.EnemyBorn(-1, 51, enx+px, eny+py, false, 89, 1, null);
+                                                                        enpEB.EnemyBorn(-1, 51, enx+px, eny+py, false, 89, 1, null);
                                                                     } else { 
-                                                                        enOB = enpEB.EnemyBorn(-1, 51, enx+px, eny+py, false, 89, 0, null);
+                                                                        enpEB.EnemyBorn(-1, 51, enx+px, eny+py, false, 89, 0, null);
                                                                     }
                                                                 }
 															}
@@ -396,7 +395,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 											} else {
 												if (42<=enn && enn<46){
 													i = (int)Mathf.Max(Mathf.Round((float)((w+h)/8/4))-1, 0);
-													enOB = enpEB.EnemyBorn(-1, 96, 
+													enpEB.EnemyBorn(-1, 96, 
 													                       enx+px, eny+py,
 													                       false, i,
 													                       0, null);
@@ -415,7 +414,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 												}
 
 												i = (int)Mathf.Max(Mathf.Round((float)((w+h)/8/4))-1, 0);
-												enOB = enpEB.EnemyBorn(-1, 96, 
+												enpEB.EnemyBorn(-1, 96, 
 												                       enx+px, eny+py,
 												                       false, i,
 												                       0, null); // 削除

@@ -81,11 +81,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         case 1:
           if (--ena[2] == 29) {
             soundM.sePlay(23, 0.75f);
-            GameObject battery1;
             if (enx <= Game_MyCtrl.myx) {
-              battery1 = enpEB.EnemyBorn(-1, 74, enx + 16 + 4, eny + 6 + 1, false, 0.00f, 0.00f, null);
+              enpEB.EnemyBorn(-1, 74, enx + 16 + 4, eny + 6 + 1, false, 0.00f, 0.00f, null);
             }else{
-              battery1 = enpEB.EnemyBorn(-1, 74, enx - 16 - 4, eny + 6 + 1, false, 1.00f, 0.00f, null);
+              enpEB.EnemyBorn(-1, 74, enx - 16 - 4, eny + 6 + 1, false, 1.00f, 0.00f, null);
             }
           }else if (ena[2] == 0) {
             ena[1] = 0;
@@ -228,7 +227,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           }
           if (ena[2] == 0) {
             soundM.sePlay(13, 0.75f);
-            GameObject explosion = enpEB.EnemyBorn(-1, 97, enx + px, eny + py, false, 2.00f, 0.00f, null);
+            enpEB.EnemyBorn(-1, 97, enx + px, eny + py, false, 2.00f, 0.00f, null);
             DestroyEnemy();
             return;
           }
@@ -302,11 +301,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       --ena[2];
       if (ena[2] == 0) {
         soundM.sePlay(20, 0.75f * 0.50f);
-        GameObject battery;
         if (ena[0] == 0) {
-          battery = enpEB.EnemyBorn(-1, 80, enx + 16, eny + 0, false, 0.00f, 0.00f, null);
+          enpEB.EnemyBorn(-1, 80, enx + 16, eny + 0, false, 0.00f, 0.00f, null);
         }else{
-          battery = enpEB.EnemyBorn(-1, 80, enx - 16, eny + 0, false, 1.00f, 0.00f, null);
+          enpEB.EnemyBorn(-1, 80, enx - 16, eny + 0, false, 1.00f, 0.00f, null);
         }
         ena[2] = Random.Range(0, 10) * 6 + 60;
       }
@@ -640,14 +638,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           --ena[2];
           if (ena[2] == 39) {
             soundM.sePlay(25, 0.75f);
-            GameObject bag;
             if (ena[1] == 2) {
-              bag = enpEB.EnemyBorn(-1, 81, enx + 0, eny - 4, false, 1.00f, 0.00f, null);
+              enpEB.EnemyBorn(-1, 81, enx + 0, eny - 4, false, 1.00f, 0.00f, null);
             }else{
               if (enx <= Game_MyCtrl.myx) {
-                bag = enpEB.EnemyBorn(-1, 82, enx + 14, eny - 6, false, 0.00f, 0.00f, null);
+                enpEB.EnemyBorn(-1, 82, enx + 14, eny - 6, false, 0.00f, 0.00f, null);
               }else{
-                bag = enpEB.EnemyBorn(-1, 82, enx - 14, eny - 6, false, 1.00f, 0.00f, null);
+                enpEB.EnemyBorn(-1, 82, enx - 14, eny - 6, false, 1.00f, 0.00f, null);
               }
             }
           }else if (ena[2] == 0) {
@@ -859,11 +856,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           --ena[2];
           if (ena[2] == 7) {
             soundM.sePlay(10, 0.75f);
-            GameObject kun;
             if (enx <= Game_MyCtrl.myx) {
-              kun = enpEB.EnemyBorn(-1, 83, enx + 40, eny - 1, false, 0.00f, 0.00f, this.gameObject);
+              enpEB.EnemyBorn(-1, 83, enx + 40, eny - 1, false, 0.00f, 0.00f, this.gameObject);
             }else{
-              kun = enpEB.EnemyBorn(-1, 83, enx - 40, eny - 1, false, 0.00f, 0.00f, this.gameObject);
+              enpEB.EnemyBorn(-1, 83, enx - 40, eny - 1, false, 0.00f, 0.00f, this.gameObject);
             }
           }else if (ena[2] == 0) {
             ena[1] =   0;
@@ -878,17 +874,16 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           if (ena[2] == 60) {
             soundM.sePlay(23, 0.75f);
             for (int i = 1; i < 8; i += 2) {
-              GameObject laser;
               if (enx <= Game_MyCtrl.myx) {
                 if ((Game_StageInit.fldsh[0, 0] + 24) * 16 + 8 <= enx + i * 48 + 3 + 4) {
                   break;
                 }
-                laser = enpEB.EnemyBorn(-1, 78, enx + i * 48 + 3 + 4, eny - 14, false, 0.00f, 0.00f, null);
+                enpEB.EnemyBorn(-1, 78, enx + i * 48 + 3 + 4, eny - 14, false, 0.00f, 0.00f, null);
               }else{
                 if (Game_StageInit.fldsh[0, 0] * 16 + 8 > enx - i * 48 + 3 + 4) {
                   break;
                 }
-                laser = enpEB.EnemyBorn(-1, 78, enx - i * 48 + 3 + 4, eny - 14, false, 0.00f, 0.00f, null);
+                enpEB.EnemyBorn(-1, 78, enx - i * 48 + 3 + 4, eny - 14, false, 0.00f, 0.00f, null);
               }
             }
           }else if (ena[2] == 0) {
@@ -1068,11 +1063,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           --ena[2];
           if (ena[2] == 8) {
             soundM.sePlay(7, 0.75f);
-            GameObject virus;
             if (enx <= Game_MyCtrl.myx) {
-              virus = enpEB.EnemyBorn(-1, 84, enx + 14, eny + 11, false, 0.00f, 0.00f, null);
+              enpEB.EnemyBorn(-1, 84, enx + 14, eny + 11, false, 0.00f, 0.00f, null);
             }else{
-              virus = enpEB.EnemyBorn(-1, 84, enx - 14, eny + 11, false, 1.00f, 0.00f, null);
+              enpEB.EnemyBorn(-1, 84, enx - 14, eny + 11, false, 1.00f, 0.00f, null);
             }
           }else if (ena[2] == 0) {
             ena[1] =  0;
@@ -1086,11 +1080,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           --ena[2];
           if (ena[2] % (7 * 3) == 7) {
             soundM.sePlay(7, 0.75f);
-            GameObject bird;
             if (enx <= Game_MyCtrl.myx) {
-              bird = enpEB.EnemyBorn(-1, 80, enx + 14, eny - 4, false, 0.00f, 0.00f, null);
+              enpEB.EnemyBorn(-1, 80, enx + 14, eny - 4, false, 0.00f, 0.00f, null);
             }else{
-              bird = enpEB.EnemyBorn(-1, 80, enx - 14, eny - 4, false, 1.00f, 0.00f, null);
+              enpEB.EnemyBorn(-1, 80, enx - 14, eny - 4, false, 1.00f, 0.00f, null);
             }
           }else if (ena[2] == 0) {
             ena[1] =  0;

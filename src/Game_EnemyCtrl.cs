@@ -696,11 +696,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                     {
                         soundM.sePlay(9, 0.75f);
 
-                        GameObject q;
                         if (enx <= Game_MyCtrl.myx)
-                            q = enpEB.EnemyBorn(-1, 72, enx + 24, eny + 4, false, 0, 0, gameObject);
+                            enpEB.EnemyBorn(-1, 72, enx + 24, eny + 4, false, 0, 0, gameObject);
                         else
-                            q = enpEB.EnemyBorn(-1, 72, enx - 24, eny + 4, false, 0, 0, gameObject);
+                            enpEB.EnemyBorn(-1, 72, enx - 24, eny + 4, false, 0, 0, gameObject);
                     }
                     else if (ena[2] == 0.0f)
                     {
@@ -840,11 +839,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                     {
                         soundM.sePlay(21, 0.75f);
 
-                        GameObject q;
                         if (enx <= Game_MyCtrl.myx)
-                            q = enpEB.EnemyBorn(-1, 73, enx + 14.0f, eny + 5.0f - ena[1] * 4.0f, false, 0.0f, 0.0f, null);
+                            enpEB.EnemyBorn(-1, 73, enx + 14.0f, eny + 5.0f - ena[1] * 4.0f, false, 0.0f, 0.0f, null);
                         else
-                            q = enpEB.EnemyBorn(-1, 73, enx - 14.0f, eny + 5.0f - ena[1] * 4.0f, false, 1.0f, 0.0f, null);
+                            enpEB.EnemyBorn(-1, 73, enx - 14.0f, eny + 5.0f - ena[1] * 4.0f, false, 1.0f, 0.0f, null);
                     }
 
                     if (ena[2] == 0.0f)
@@ -949,11 +947,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                     {
                         soundM.sePlay(23, 0.75f);
 
-                        GameObject q;
                         if (enx <= Game_MyCtrl.myx)
-                           q = enpEB.EnemyBorn(-1, 74, enx + 12.0f, eny - 3.0f, false, 0.0f, 0.0f, null);
+                           enpEB.EnemyBorn(-1, 74, enx + 12.0f, eny - 3.0f, false, 0.0f, 0.0f, null);
                         else
-                            q = enpEB.EnemyBorn(-1, 74, enx - 12.0f, eny - 3.0f, false, 1.0f, 0.0f, null);
+                            enpEB.EnemyBorn(-1, 74, enx - 12.0f, eny - 3.0f, false, 1.0f, 0.0f, null);
                     }
                     else if (ena[2] ==  0.0f)
                     {

@@ -33,7 +33,6 @@ public class Game_FieldScrl : MonoBehaviour {
 	public void BGScr(bool bornf) {
 		int i;
 		int[] dsc = new int[2];
-		GameObject enemyO;
 		while (true) {
 			dsc[0] = 0;
 			if (scry + 119 <= Game_MyCtrl.myy && Game_MyCtrl.myy < scry + 121) break;
@@ -50,7 +49,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						if (Game_StageInit.flden[i,1]*16 - scry == dsc[1] && -96 <= (Game_StageInit.flden[i,0]*16 - scrx) && (Game_StageInit.flden[i,0]*16 - scrx) <= 480
 						 && 0 <= Game_StageInit.flden[i,2] && !Game_StageInit.fldenf[i]) {
 							Game_StageInit.fldenf[i] = true;
-							enemyO = enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16 + 8, Game_StageInit.flden[i,1]*16 + 8);
+							enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16 + 8, Game_StageInit.flden[i,1]*16 + 8);
 						}
 					}
 				}
@@ -72,7 +71,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						if (Game_StageInit.flden[i,0]*16 - scrx == dsc[1] && -96 <= (Game_StageInit.flden[i,1]*16 - scry) && (Game_StageInit.flden[i,1]*16 - scry) <= 320
 						 && 0 <= Game_StageInit.flden[i,2] && !Game_StageInit.fldenf[i]) {
 							Game_StageInit.fldenf[i] = true;
-							enemyO = enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16 + 8, Game_StageInit.flden[i,1]*16 + 8);
+							enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16 + 8, Game_StageInit.flden[i,1]*16 + 8);
 						}
 					}
 				}
@@ -86,7 +85,7 @@ public class Game_FieldScrl : MonoBehaviour {
 				 && -96 <= (Game_StageInit.flden[i,0]*16 - scrx) && (Game_StageInit.flden[i,0]*16 - scrx) <= 480
 				 && 0 <= Game_StageInit.flden[i,2] && !Game_StageInit.fldenf[i]) {
 					Game_StageInit.fldenf[i] = true;
-					enemyO = enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16 + 8, Game_StageInit.flden[i,1]*16 + 8);
+					enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16 + 8, Game_StageInit.flden[i,1]*16 + 8);
 				}
 			}
 		}
@@ -130,7 +129,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip(j+Game_StageInit.fldsh[i,0], Game_StageInit.fldsh[i,1], 5);
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 5;
 						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 1;
-						GameObject smokeO = enpEB.EnemyBorn(-1, 96, (j+Game_StageInit.fldsh[i,0])*16 + 8, Game_StageInit.fldsh[i,1]*16 + 8);
+						enpEB.EnemyBorn(-1, 96, (j+Game_StageInit.fldsh[i,0])*16 + 8, Game_StageInit.fldsh[i,1]*16 + 8);
 					}
 				}
 			} else if (Game_StageInit.fldsh[i,3] == 1) {
@@ -140,7 +139,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip(Game_StageInit.fldsh[i,0], -j + Game_StageInit.fldsh[i,1], 6);
 						Game_StageInit.fld[(-j + Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 6;
 						Game_StageInit.fldhit[(-j + Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 1;
-						GameObject smokeO = enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i,0]*16 + 8, (-j+Game_StageInit.fldsh[i,1])*16 + 8);
+						enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i,0]*16 + 8, (-j+Game_StageInit.fldsh[i,1])*16 + 8);
 					}
 				}
 			} else if (Game_StageInit.fldsh[i,3] == 2) {
@@ -150,7 +149,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip(j+Game_StageInit.fldsh[i,0], Game_StageInit.fldsh[i,1], 5);
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 5;
 						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 1;
-						GameObject smokeO = enpEB.EnemyBorn(-1, 96, (j+Game_StageInit.fldsh[i,0])*16 + 8, Game_StageInit.fldsh[i,1]*16 + 8);
+						enpEB.EnemyBorn(-1, 96, (j+Game_StageInit.fldsh[i,0])*16 + 8, Game_StageInit.fldsh[i,1]*16 + 8);
 					}
 				}
 			} else if (Game_StageInit.fldsh[i,3] == 3) {
@@ -160,7 +159,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip(Game_StageInit.fldsh[i,0], -j + Game_StageInit.fldsh[i,1], 6);
 						Game_StageInit.fld[(-j + Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 6;
 						Game_StageInit.fldhit[(-j + Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 1;
-						GameObject smokeO = enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i,0]*16 + 8, (-j+Game_StageInit.fldsh[i,1])*16 + 8);
+						enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i,0]*16 + 8, (-j+Game_StageInit.fldsh[i,1])*16 + 8);
 					}
 				}
 			} else if (Game_StageInit.fldsh[i,3] == 4) {
@@ -171,7 +170,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip(j+Game_StageInit.fldsh[i,0], Game_StageInit.fldsh[i,1], 0);
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 0;
 						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 0;
-						GameObject smokeO = enpEB.EnemyBorn(-1, 96, (j+Game_StageInit.fldsh[i,0])*16 + 8, Game_StageInit.fldsh[i,1]*16 + 8);
+						enpEB.EnemyBorn(-1, 96, (j+Game_StageInit.fldsh[i,0])*16 + 8, Game_StageInit.fldsh[i,1]*16 + 8);
 					}
 				}
 			} else if (Game_StageInit.fldsh[i,3] == 5) {
@@ -182,7 +181,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip(Game_StageInit.fldsh[i,0], -j + Game_StageInit.fldsh[i,1], 0);
 						Game_StageInit.fld[(-j + Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 0;
 						Game_StageInit.fldhit[(-j + Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 0;
-						GameObject smokeO = enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i,0]*16 + 8, (-j+Game_StageInit.fldsh[i,1])*16 + 8);
+						enpEB.EnemyBorn(-1, 96, Game_StageInit.fldsh[i,0]*16 + 8, (-j+Game_StageInit.fldsh[i,1])*16 + 8);
 					}
 				}
 			}

@@ -424,7 +424,6 @@ public class Game_MyCtrl : MonoBehaviour {
 							if(mys) a = 1f;
 							else a = 0f;
 							
-							GameObject g;
 
 							switch(mychr) {
 								//Helmet
@@ -432,19 +431,19 @@ public class Game_MyCtrl : MonoBehaviour {
 									soundM.sePlay(7, 0.75f);
 									if(myh == 1) {
 										if(myatch < 30) {
-											g = enpEB.EnemyBorn(-1, 62, myx + 12f, myy - 3f - (a*6f), false, 0f, 1f);
+											enpEB.EnemyBorn(-1, 62, myx + 12f, myy - 3f - (a*6f), false, 0f, 1f);
 										} else if(myatch < 90) {
-											g = enpEB.EnemyBorn(-1, 63, myx + 12f, myy - 3f - (a*6f), false, 0f, 1f);
+											enpEB.EnemyBorn(-1, 63, myx + 12f, myy - 3f - (a*6f), false, 0f, 1f);
 										} else {
-											g = enpEB.EnemyBorn(-1, 64, myx + 12f, myy - 3f - (a*6f), false, 0f, 1f);
+											enpEB.EnemyBorn(-1, 64, myx + 12f, myy - 3f - (a*6f), false, 0f, 1f);
 										}
 									} else {
 										if(myatch < 30) {
-											g = enpEB.EnemyBorn(-1, 62, myx - 12f, myy - 3f - (a*6f), false, 1f, 1f);
+											enpEB.EnemyBorn(-1, 62, myx - 12f, myy - 3f - (a*6f), false, 1f, 1f);
 										} else if(myatch < 90) {
-											g = enpEB.EnemyBorn(-1, 63, myx - 12f, myy - 3f - (a*6f), false, 1f, 1f);
+											enpEB.EnemyBorn(-1, 63, myx - 12f, myy - 3f - (a*6f), false, 1f, 1f);
 										} else {
-											g = enpEB.EnemyBorn(-1, 64, myx - 12f, myy - 3f - (a*6f), false, 1f, 1f);
+											enpEB.EnemyBorn(-1, 64, myx - 12f, myy - 3f - (a*6f), false, 1f, 1f);
 										}
 									}	
 									break;
@@ -456,54 +455,54 @@ public class Game_MyCtrl : MonoBehaviour {
 									else myatcn = myatcn + 1;
 									switch(myath) {
 										case 0:
-											g = enpEB.EnemyBorn(-1, 66, myx, myy + 10f - (a*8f), false, 7f, 1f);
+											enpEB.EnemyBorn(-1, 66, myx, myy + 10f - (a*8f), false, 7f, 1f);
 											if(Game_WarpJudge.wpnp[1]) {
-												g = enpEB.EnemyBorn(-1, 66, myx, myy + 10f - (a*8f), false, 6f, 1f);
-												g = enpEB.EnemyBorn(-1, 66, myx, myy + 10f - (a*8f), false, 8f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx, myy + 10f - (a*8f), false, 6f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx, myy + 10f - (a*8f), false, 8f, 1f);
 											}
 											break;
 										case 1:
 											if(myh == 1) {
-												g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 5f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 5f, 1f);
 												if(Game_WarpJudge.wpnp[1]) {
-													g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 4f, 1f);
-													g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 6f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 4f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 6f, 1f);
 												}
 											} else {
-												g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 9f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 9f, 1f);
 												if(Game_WarpJudge.wpnp[1]) {
-													g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 8f, 1f);
-													g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 10f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 8f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 10f, 1f);
 												}
 											}
 											break;
 										case 2:
 											if(myh == 1) {
-												g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 3f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 3f, 1f);
 												if(Game_WarpJudge.wpnp[1]) {
-													g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 2f, 1f);
-													g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 4f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 2f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 4f, 1f);
 												}
 											} else {
-												g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 11f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 11f, 1f);
 												if(Game_WarpJudge.wpnp[1]) {
-													g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 10f, 1f);
-													g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 12f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 10f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 12f, 1f);
 												}
 											}
 											break;
 										case 3:
 											if(myh == 1) {
-												g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 1f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 1f, 1f);
 												if(Game_WarpJudge.wpnp[1]) {
-													g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 0f, 1f);
-													g = enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 2f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 0f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx + 10f, myy - 3f - (a*6f), false, 2f, 1f);
 												}
 											} else {
-												g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 13f, 1f);
+												enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 13f, 1f);
 												if(Game_WarpJudge.wpnp[1]) {
-													g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 12f, 1f);
-													g = enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 14f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 12f, 1f);
+													enpEB.EnemyBorn(-1, 66, myx - 10f, myy - 3f - (a*6f), false, 14f, 1f);
 												}
 											}
 											break;
@@ -514,14 +513,14 @@ public class Game_MyCtrl : MonoBehaviour {
 								case 2:
 									soundM.sePlay(10, 0.75f);
 									if(myh == 1) {
-										g = enpEB.EnemyBorn(-1, 68, myx + 22f, myy + 1f - (a*6f), false, 0f, 1f);
+										enpEB.EnemyBorn(-1, 68, myx + 22f, myy + 1f - (a*6f), false, 0f, 1f);
 										if(Game_WarpJudge.wpnp[2]) {
-											g = enpEB.EnemyBorn(-1, 69, myx + 14f, myy - 3f - (a*6f), false, 0f, 1f);
+											enpEB.EnemyBorn(-1, 69, myx + 14f, myy - 3f - (a*6f), false, 0f, 1f);
 										}
 									} else {
-										g = enpEB.EnemyBorn(-1, 68, myx - 22f, myy + 1f - (a*6f), false, 1f, 1f);
+										enpEB.EnemyBorn(-1, 68, myx - 22f, myy + 1f - (a*6f), false, 1f, 1f);
 										if(Game_WarpJudge.wpnp[2]) {									
-											g = enpEB.EnemyBorn(-1, 69, myx - 14f, myy - 3f - (a*6f), false, 1f, 1f);
+											enpEB.EnemyBorn(-1, 69, myx - 14f, myy - 3f - (a*6f), false, 1f, 1f);
 										}
 									}
 									break;
@@ -531,9 +530,9 @@ public class Game_MyCtrl : MonoBehaviour {
 									soundM.sePlay(7, 0.75f);
 									myatcn++;
 									if(myh == 1) {
-										g = enpEB.EnemyBorn(-1, 71, myx + 10f, myy - 3f - (a*6f), false, 0f, 1f);
+										enpEB.EnemyBorn(-1, 71, myx + 10f, myy - 3f - (a*6f), false, 0f, 1f);
 									} else {
-										g = enpEB.EnemyBorn(-1, 71, myx - 10f, myy - 3f - (a*6f), false, 1f, 1f);
+										enpEB.EnemyBorn(-1, 71, myx - 10f, myy - 3f - (a*6f), false, 1f, 1f);
 									}
 									break;
 							}
@@ -559,13 +558,12 @@ public class Game_MyCtrl : MonoBehaviour {
 
 						if(mychr == 2) {
 							if(myatt == Mathf.FloorToInt(pfats/3) * 8) {
-								GameObject g;
 
 								soundM.sePlay(11, 0.75f);
 								if(myh == 1) {
-									g = enpEB.EnemyBorn(-1, 70, myx + 8f, myy - 4f, false, 0f, 1f);
+									enpEB.EnemyBorn(-1, 70, myx + 8f, myy - 4f, false, 0f, 1f);
 								} else {
-									g = enpEB.EnemyBorn(-1, 70, myx - 8f, myy - 4f, false, 1f, 1f);
+									enpEB.EnemyBorn(-1, 70, myx - 8f, myy - 4f, false, 1f, 1f);
 								}
 							}
 							
@@ -575,16 +573,15 @@ public class Game_MyCtrl : MonoBehaviour {
 							if(mys) a = 1f;
 							else a = 0f;
 
-							GameObject g;
 
 							switch(mychr) {
 								//Helmet
 								case 0:
 									soundM.sePlay(8, 0.75f);
 									if(myh == 1) {
-										g = enpEB.EnemyBorn(-1, 65, myx + 18f, myy - 3f - (a*6f), false, 0f, 1f);
+										enpEB.EnemyBorn(-1, 65, myx + 18f, myy - 3f - (a*6f), false, 0f, 1f);
 									} else {
-										g = enpEB.EnemyBorn(-1, 65, myx - 18f, myy - 3f - (a*6f), false, 1f, 1f);
+										enpEB.EnemyBorn(-1, 65, myx - 18f, myy - 3f - (a*6f), false, 1f, 1f);
 									}
 									break;
 
@@ -594,27 +591,27 @@ public class Game_MyCtrl : MonoBehaviour {
 									myatcn++;
 									switch(myath) {
 										case 0:
-											g = enpEB.EnemyBorn(-1, 67, myx, myy + 18f - (a*8f), false, 7f, 1f);
+											enpEB.EnemyBorn(-1, 67, myx, myy + 18f - (a*8f), false, 7f, 1f);
 											break;
 										case 1:
 											if(myh == 1) {
-												g = enpEB.EnemyBorn(-1, 67, myx + 18f, myy - 3f - (a*6f), false, 5f, 1f);
+												enpEB.EnemyBorn(-1, 67, myx + 18f, myy - 3f - (a*6f), false, 5f, 1f);
 											} else {
-												g = enpEB.EnemyBorn(-1, 67, myx - 18f, myy - 3f - (a*6f), false, 9f, 1f);
+												enpEB.EnemyBorn(-1, 67, myx - 18f, myy - 3f - (a*6f), false, 9f, 1f);
 											}
 											break;
 										case 2:
 											if(myh == 1) {
-												g = enpEB.EnemyBorn(-1, 67, myx + 18f, myy - 3f - (a*6f), false, 3f, 1f);
+												enpEB.EnemyBorn(-1, 67, myx + 18f, myy - 3f - (a*6f), false, 3f, 1f);
 											} else {
-												g = enpEB.EnemyBorn(-1, 67, myx - 18f, myy - 3f - (a*6f), false, 11f, 1f);
+												enpEB.EnemyBorn(-1, 67, myx - 18f, myy - 3f - (a*6f), false, 11f, 1f);
 											}
 											break;
 										case 3:
 											if(myh == 1) {
-												g = enpEB.EnemyBorn(-1, 67, myx + 18f, myy - 3f - (a*6f), false, 1f, 1f);
+												enpEB.EnemyBorn(-1, 67, myx + 18f, myy - 3f - (a*6f), false, 1f, 1f);
 											} else {
-												g = enpEB.EnemyBorn(-1, 67, myx - 18f, myy - 3f - (a*6f), false, 13f, 1f);
+												enpEB.EnemyBorn(-1, 67, myx - 18f, myy - 3f - (a*6f), false, 13f, 1f);
 											}
 											break;
 									}
