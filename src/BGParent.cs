@@ -30,9 +30,7 @@ public class BGParent : MonoBehaviour {
 	}
 
 	public void SetChip(int x, int y, int num, float tr = 1, float tg = 1, float tb = 1) {
-		BGChip bGChip = chipGO[y * bgw + x].GetComponent<BGChip>();
-
-		bGChip.SetChip(num);
+		chipGO[y * bgw + x].GetComponent<BGChip>().SetChip(num);
 
 		chipGO[y * bgw + x].GetComponent<SpriteRenderer>().color = new Color(tr, tg, tb, 1);
 	}
@@ -67,7 +65,7 @@ public class BGParent : MonoBehaviour {
 					float chipX = this.transform.position.x + x * 0.16f;
 					float chipY = this.transform.position.y + y * 0.16f;
 
-					if(chipGO[y * bgw + x].gameObject.activeSelf) {
+					if(chipGO[y * bgw + x].activeSelf) {
 						if(chipX < -2.16f || 2.0f <= chipX ||
 							chipY < -1.36f || 1.2f <= chipY) {
 							chipGO[y * bgw + x].SetActive(false);

@@ -25,8 +25,7 @@ public class CharParent : MonoBehaviour {
 
 			int c = _decode.IndexOf(charr);
 
-			CharChip charr_comp = charGO.GetComponent<CharChip>();
-			charr_comp.SetChar(c);
+			charGO.GetComponent<CharChip>().SetChar(c);
 
 			charGO.GetComponent<SpriteRenderer>().color = new Color(tr, tg, tb, 1);
 

@@ -35,7 +35,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 0:
 			// アニメ
 			anit = ++anit % 12;
-			anic = (int)(anit / 3);
+			anic = anit / 3;
 			enSR.sprite = SaitamaR_Chr [anic];
 			
 			// enxがmyx以下の場合左へ、そうでなければ右へ
@@ -52,7 +52,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 1:
 			// アニメ
 			anit = ++anit % 20;
-			anic = (int)(anit / 10) + 4;
+			anic = anit / 10 + 4;
 			enSR.sprite = SaitamaR_Chr [anic];
 			
 			// enxがmyx以下の場合左へ、そうでなければ右へ
@@ -199,7 +199,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 2: {
 			// アニメ
 			anit = ++anit % 8;
-			anic = (int)(anit / 2) + 7;
+			anic = anit / 2 + 7;
 			enSR.sprite = SaitamaL_Chr [anic];
 			
 			// 停止時はenxの座標で向きを決定
@@ -623,8 +623,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			
 			// 現在の角度で座標計算
 			float enXX, enYY;
-			enXX = ena [0] + Mathf.Cos (ena [2] * 0.017453292f) * 32;
-			enYY = ena [1] + Mathf.Sin (ena [2] * 0.017453292f) * -32;
+			enXX = ena [0] + Mathf.Cos (ena [2] * Mathf.Deg2Rad) * 32;
+			enYY = ena [1] + Mathf.Sin (ena [2] * Mathf.Deg2Rad) * -32;
 			
 			// 現在の座標と移動後座標の差を移動量にする
 			encvx = enXX - enx;
@@ -1415,7 +1415,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 0:
 			// アニメ
 			anit = ++anit % 10;
-			anic = (int)(anit / 5);
+			anic = anit / 5;
 			break;
 		
 		// 射撃

@@ -105,9 +105,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
             w = (int)enBC.size.x;
             h = (int)enBC.size.y;
             if (transform.localScale.x != 0.01f)
-                w = (int)((float)w * transform.localScale.x * 100.0f);
+                w = (int)(w * transform.localScale.x * 100.0f);
             if (transform.localScale.y != 0.01f)
-                h = (int)((float)h * transform.localScale.y * 100.0f);
+                h = (int)(h * transform.localScale.y * 100.0f);
 
             if (!Game_WarpJudge.pausef && !Game_WarpJudge.iboxf)
             {

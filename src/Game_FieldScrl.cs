@@ -92,16 +92,16 @@ public class Game_FieldScrl : MonoBehaviour {
 		GetComponent<BGParent>().OfsBG(new Vector3((-scrx-200)*0.01f, (-scry-120)*0.01f, 0.0f));
 		switch (Game_StageInit.bbg) {
 			case 0: case 2: case 5: case 7:
-				backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / (13*16))*13*16) -200)*0.01f, (-scry-120)*0.01f, 0.0f));
+				backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / (13*16))*13*16) -200)*0.01f, (-scry-120)*0.01f, 0.0f));
 				break;
 			case 1:
-				backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / (6*16))*6*16) -200)*0.01f, (-(scry - Mathf.Floor(scry / (5*16))*5*16) -120)*0.01f, 0.0f));
+				backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / (6*16))*6*16) -200)*0.01f, (-(scry - Mathf.Floor(scry / (5*16))*5*16) -120)*0.01f, 0.0f));
 				break;
 			case 3: case 4: case 6: case 9: case 10:
-				backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 16)*16) -200)*0.01f, (-(scry - Mathf.Floor(scry / 16)*16) -120)*0.01f, 0.0f));
+				backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 16)*16) -200)*0.01f, (-(scry - Mathf.Floor(scry / 16)*16) -120)*0.01f, 0.0f));
 				break;
 			case 8:
-				backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 16)*16) -200)*0.01f, (-scry-120)*0.01f, 0.0f));
+				backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx / 16)*16) -200)*0.01f, (-scry-120)*0.01f, 0.0f));
 				break;
 		}
 		rainTR.position = new Vector3((-(scrx - Mathf.Floor(scrx / 16)*16) -200)*0.01f, (-(scry - Mathf.Floor(scry / 16)*16) -120)*0.01f, 0.0f);

@@ -34,7 +34,7 @@ public class Game_ItemBox : MonoBehaviour {
 	void Update () {
 		if (gameObject.activeSelf) {
 			if (Input.GetMouseButtonDown(0)) {
-				tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				col = Physics2D.OverlapPoint(tp, ckLM);
 				if (col != null) {
 					if (col.gameObject.tag == "Button_FileA") {

@@ -138,9 +138,9 @@ public class Game_MyCtrl : MonoBehaviour {
 			
 			itc = Input.touchCount;
 			for(int i = 0; i < itc; i++) {
-				itx = Input.touches[0+i].position.x;
-				ity = Input.touches[0+i].position.y;
-				tp = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(itx, ity, 0f));
+				itx = Input.touches[i].position.x;
+				ity = Input.touches[i].position.y;
+				tp = Camera.main.ScreenToWorldPoint(new Vector3(itx, ity, 0f));
 				
 				col = Physics2D.OverlapPoint(tp, ckLM[0]);
 				if(col != null && col.gameObject.tag == "Button_UpArrow") itsbtnf[0] = true;

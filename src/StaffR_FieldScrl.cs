@@ -354,7 +354,7 @@ public class StaffR_FieldScrl : MonoBehaviour {
 		liftSR.sprite = lfChr[lfanit / 5];
 
 		scrx += 3.0f;
-		backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx % 16) - 200.0f) * 0.01f, -1.20f, 0.0f));
+		backBGP.OfsBG(new Vector3((-(scrx % 16) - 200.0f) * 0.01f, -1.20f, 0.0f));
 		
 		if (endf) {
 			if (pbn == -1) {

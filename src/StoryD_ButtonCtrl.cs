@@ -202,8 +202,7 @@ public class StoryD_ButtonCtrl : MonoBehaviour
                     if ( quaqec >= 2 )
                     {
                         quaqec = 0;
-                        Vector3 charaps = charaGO[0].transform.position;
-                        if ( charaps.y == 0.0f )
+                        if ( charaGO[0].transform.position.y == 0.0f )
                         {
                             soundM.sePlay( 20 , 0.375f );
                             charaGO[0].transform.position = new Vector3( 0.0f , 0.08f , 0.0f );
