@@ -88,7 +88,6 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = cvy;
 
 					Game_MyCtrl.myj = 1;
-					Game_MyCtrl.myj = 1;
 					Game_MyCtrl.mydj = 1;
 					Game_MyCtrl.mylift = null;
 					Game_MyCtrl.myfg = true;
