@@ -6,7 +6,7 @@ public class BGParent : MonoBehaviour {
 	GameObject[] chipGO = new GameObject[16383];
 
 	public void ChangeScr(int w, int h) {
-		GameObject bGChip = null;
+		GameObject chip = null;
 
 		ClrBG();
 
@@ -15,13 +15,13 @@ public class BGParent : MonoBehaviour {
 				GameObject obj = Resources.Load("Prefabs/BGChip") as GameObject;
 				Vector3 pos = new Vector3(x * 0.01f * 16, y * 0.01f * 16, 0);
 
-				bGChip = (GameObject)Instantiate(obj);
-				bGChip.name = "BGChip_" + y + "_" + x;
-				bGChip.transform.parent = this.transform;
-				bGChip.transform.localPosition = pos;
-				bGChip.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+				chip = (GameObject)Instantiate(obj);
+				chip.name = "BGChip_" + y + "_" + x;
+				chip.transform.parent = this.transform;
+				chip.transform.localPosition = pos;
+				chip.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 
-				chipGO[y * w + x] = bGChip;
+				chipGO[y * w + x] = chip;
 			}
 		}
 

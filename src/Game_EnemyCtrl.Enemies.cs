@@ -660,7 +660,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0;
 		envy = 0;
 		
-		float temp_f;
+		float rn;
 		switch ((int)ena [1]) {
 			
 		// 通常時
@@ -728,11 +728,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				
 				// カウント値が0なら一定確率で各状態へ移行
 				if (ena [2] == 0) {
-					temp_f = Random.value;
-					if (temp_f < 0.05f) {
+					rn = Random.value;
+					if (rn < 0.05f) {
 						// 突進充電状態へ
 						ena [2] = 21;											// カウント値が21の時に上下移動に移行、充電期間は1～20カウント間
-					} else if (temp_f < 0.08) {
+					} else if (rn < 0.08) {
 						// 上昇または下降状態へ
 						ena [1] = (ena [1] + 1) % 4;
 						ena [2] = 0;
@@ -1135,7 +1135,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0;
 		envy = 0;
 		
-		float temp_f;
+		float d;
 		
 		// アニメ
 		switch ((int)ena [1]) {
@@ -1195,9 +1195,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						
 						// 突進状態へ移行
 						ena [1] = 1;
-						temp_f = Mathf.Atan2 (Game_MyCtrl.myy - 4 - eny, Game_MyCtrl.myx - enx);
-						encvx = Mathf.Cos (temp_f) * 4.5f;
-						encvy = Mathf.Sin (temp_f) * 4.5f;
+						d = Mathf.Atan2 (Game_MyCtrl.myy - 4 - eny, Game_MyCtrl.myx - enx);
+						encvx = Mathf.Cos (d) * 4.5f;
+						encvy = Mathf.Sin (d) * 4.5f;
 						
 						// 矩形判定を更新
 						eng = true;

@@ -6,15 +6,15 @@ public class Game_SpHitBG : MonoBehaviour {
 
 	//special hit判定
 	public	Vector4 SpHitBG(int num, float x, float y, int px, int py, int w, int h, float vx, float vy, float cvx, float cvy){
-		Game_WarpJudge warpsc = GameObject.Find("BGParent_Main").GetComponent<Game_WarpJudge>();
-		SoundManager sound = GameObject.Find("SoundManager").GetComponent<SoundManager>();
+		Game_WarpJudge bgWJ = GameObject.Find("BGParent_Main").GetComponent<Game_WarpJudge>();
+		SoundManager soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 		float	mx, my;
 		int	fmx0, fmy0, fmx1, fmy1, fmx2, fmy2, fmx3, fmy3, fmx4, fmy4;
 		int	tmx, tmy;
 		float	wx, wy, wwx, wwy, tx, ty, nx, ny, nnx, nny;
-		float	moveY;
-		bool[]	chkhitY = new bool[]{false,false,false,false};
-		bool[]	onhitX  = new bool[]{false,false};
+		float	edge;
+		bool[]	chkhit = new bool[]{false,false,false,false};
+		bool[]	onhit  = new bool[]{false,false};
 
 		//座標変数に入力位置を加算
 		mx = x+px;
@@ -53,35 +53,35 @@ public class Game_SpHitBG : MonoBehaviour {
 		if(Game_StageInit.fldhit [fmy3*Game_StageInit.fldw+fmx1] == 1 ||
 		   Game_StageInit.fldhit [fmy3*Game_StageInit.fldw+fmx0] == 1 ||
 		   Game_StageInit.fldhit [fmy3*Game_StageInit.fldw+fmx2] == 1){
-			chkhitY [0] = true;
+			chkhit [0] = true;
 		}
 		if(Game_StageInit.fldhit [fmy4*Game_StageInit.fldw+fmx1] == 1 ||
 		   Game_StageInit.fldhit [fmy4*Game_StageInit.fldw+fmx0] == 1 ||
 		   Game_StageInit.fldhit [fmy4*Game_StageInit.fldw+fmx2] == 1){
-			chkhitY [1] = true;
+			chkhit [1] = true;
 		}
 		if(Game_StageInit.fldhit [fmy2*Game_StageInit.fldw+fmx3] == 1 ||
 		   Game_StageInit.fldhit [fmy0*Game_StageInit.fldw+fmx3] == 1 ||
 		   Game_StageInit.fldhit [fmy1*Game_StageInit.fldw+fmx3] == 1){
-			chkhitY [2] = true;
+			chkhit [2] = true;
 		}
 		if(Game_StageInit.fldhit [fmy2*Game_StageInit.fldw+fmx4] == 1 ||
 		   Game_StageInit.fldhit [fmy0*Game_StageInit.fldw+fmx4] == 1 ||
 		   Game_StageInit.fldhit [fmy1*Game_StageInit.fldw+fmx4] == 1){
-			chkhitY [3] = true;
+			chkhit [3] = true;
 		}
 
 		if(Game_StageInit.fldhit [fmy3*Game_StageInit.fldw+fmx1] == 2 ||
 		   Game_StageInit.fldhit [fmy3*Game_StageInit.fldw+fmx0] == 2 ||
 		   Game_StageInit.fldhit [fmy3*Game_StageInit.fldw+fmx2] == 2){
-			onhitX [0] = true;
+			onhit [0] = true;
 		}
 
 		if(wy < -16f)
 		{
 			if(num == -1){
 				if((Game_WarpJudge.fallg > 0 && !(Game_MyCtrl.myfg))){
-					sound.sePlay (17, 0.75f);
+					soundM.sePlay (17, 0.75f);
 
 					wy = 0;
 					cvy = 10;
@@ -95,8 +95,8 @@ public class Game_SpHitBG : MonoBehaviour {
 					Game_WarpJudge.fallg--;
 				}
 				else{
-					sound.sePlay (15, 0.75f);
-					sound.bgmStop ();
+					soundM.sePlay (15, 0.75f);
+					soundM.bgmStop ();
 
 					Game_MyCtrl.mylife = 0;
 					Game_MyCtrl.myatn = 0;
@@ -112,20 +112,20 @@ public class Game_SpHitBG : MonoBehaviour {
 		//画面上端にめり込まない
 		if((Game_StageInit.fldh* 16) < ((wwy)))
 		{
-			chkhitY [1] = true;
+			chkhit [1] = true;
 		}
 		//画面左端にめり込まない
 		if((wx) < 0){
-			chkhitY [2] = true;
+			chkhit [2] = true;
 		}
 		//画面右端にめり込まない
 		if((Game_StageInit.fldw*16) < ((wwx))){
-			chkhitY [3] = true;
+			chkhit [3] = true;
 		}
 
 
 		//ブロック上衝突判定
-		if(chkhitY[0] && !chkhitY[1])
+		if(chkhit[0] && !chkhit[1])
 		{
 			if(num == -1){
 				//新位置->Base
@@ -133,10 +133,10 @@ public class Game_SpHitBG : MonoBehaviour {
 				   Game_StageInit.fld [fmy3*Game_StageInit.fldw+fmx1] == 1 ||
 				   Game_StageInit.fld [fmy3*Game_StageInit.fldw+fmx2] == 1){
 					if(Game_MyCtrl.mymutd <= 0 && !Game_WarpJudge.missf){
-						sound.sePlay (14, 0.75f);
+						soundM.sePlay (14, 0.75f);
 
 						Game_MyCtrl.mylife--;
-						warpsc.DrawGuage (0);
+						bgWJ.DrawGuage (0);
 
 						//剣消し、スパジャンを戻す
 						Game_MyCtrl.myatn = 0;
@@ -151,8 +151,8 @@ public class Game_SpHitBG : MonoBehaviour {
 							Game_MyCtrl.mydam = 24;
 							Game_MyCtrl.mymutd = 120;
 						}else{
-							sound.sePlay (15, 0.75f);
-							sound.bgmStop ();
+							soundM.sePlay (15, 0.75f);
+							soundM.bgmStop ();
 							Game_MyCtrl.mylift = null;
 							Game_WarpJudge.missf = true;
 							Game_WarpJudge.missc = 180;
@@ -172,7 +172,7 @@ public class Game_SpHitBG : MonoBehaviour {
 				if(Game_StageInit.fld [fmy3*Game_StageInit.fldw+fmx0] == 9 ||
 				   Game_StageInit.fld [fmy3*Game_StageInit.fldw+fmx1] == 9 ||
 				   Game_StageInit.fld [fmy3*Game_StageInit.fldw+fmx2] == 9){
-					sound.sePlay (5, 0.75f);
+					soundM.sePlay (5, 0.75f);
 					cvy = 9f;
 					vy = cvy;
 					Game_MyCtrl.myj = 1;
@@ -243,13 +243,13 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 
-			moveY = Mathf.Ceil ((ny)/16f)*16f + h/2;
-			if(my > moveY){
-				my = moveY;
+			edge = Mathf.Ceil ((ny)/16f)*16f + h/2;
+			if(my > edge){
+				my = edge;
 			}
 
 			if(vy < 0 && num == -1){
-				if(Game_MyCtrl.myj == 1)sound.sePlay (6, 0.75f);
+				if(Game_MyCtrl.myj == 1)soundM.sePlay (6, 0.75f);
 				Game_MyCtrl.myj = 0;
 				Game_MyCtrl.mydj = 0;
 				Game_MyCtrl.myfg = false;
@@ -257,7 +257,7 @@ public class Game_SpHitBG : MonoBehaviour {
 			}
 		}
 		//ブロック下衝突判定
-		if(chkhitY[1] && !chkhitY[0])
+		if(chkhit[1] && !chkhit[0])
 		{
 			if(num == -1){
 				//新位置->Base
@@ -265,10 +265,10 @@ public class Game_SpHitBG : MonoBehaviour {
 				   Game_StageInit.fld [fmy4*Game_StageInit.fldw+fmx1] == 3 ||
 				   Game_StageInit.fld [fmy4*Game_StageInit.fldw+fmx2] == 3){
 					if(Game_MyCtrl.mymutd <= 0 && !Game_WarpJudge.missf){
-						sound.sePlay (14, 0.75f);
+						soundM.sePlay (14, 0.75f);
 
 						Game_MyCtrl.mylife--;
-						warpsc.DrawGuage (0);
+						bgWJ.DrawGuage (0);
 
 						//剣消し、スパジャンを戻す
 						Game_MyCtrl.myatn = 0;
@@ -283,8 +283,8 @@ public class Game_SpHitBG : MonoBehaviour {
 							Game_MyCtrl.mydam = 24;
 							Game_MyCtrl.mymutd = 120;
 						}else{
-							sound.sePlay (15, 0.75f);
-							sound.bgmStop ();
+							soundM.sePlay (15, 0.75f);
+							soundM.bgmStop ();
 							Game_MyCtrl.mylift = null;
 							Game_WarpJudge.missf = true;
 							Game_WarpJudge.missc = 180;
@@ -294,13 +294,13 @@ public class Game_SpHitBG : MonoBehaviour {
 
 			}
 
-			moveY = Mathf.Floor ((nny)/16f)*16f - h/2;
-			if(my < moveY){
-				my = moveY;
+			edge = Mathf.Floor ((nny)/16f)*16f - h/2;
+			if(my < edge){
+				my = edge;
 			}
 		}
 		//ブロック右衝突判定
-		if(chkhitY[2] && !chkhitY[3])
+		if(chkhit[2] && !chkhit[3])
 		{
 			if(num == -1){
 				//新位置->Base
@@ -308,10 +308,10 @@ public class Game_SpHitBG : MonoBehaviour {
 				   Game_StageInit.fld [fmy1*Game_StageInit.fldw+fmx3] == 2 ||
 				   Game_StageInit.fld [fmy2*Game_StageInit.fldw+fmx3] == 2){
 					if(Game_MyCtrl.mymutd <= 0 && !Game_WarpJudge.missf){
-						sound.sePlay (14, 0.75f);
+						soundM.sePlay (14, 0.75f);
 
 						Game_MyCtrl.mylife--;
-						warpsc.DrawGuage (0);
+						bgWJ.DrawGuage (0);
 
 						//剣消し、スパジャンを戻す
 						Game_MyCtrl.myatn = 0;
@@ -325,8 +325,8 @@ public class Game_SpHitBG : MonoBehaviour {
 							Game_MyCtrl.mydam = 24;
 							Game_MyCtrl.mymutd = 120;
 						}else{
-							sound.sePlay (15, 0.75f);
-							sound.bgmStop ();
+							soundM.sePlay (15, 0.75f);
+							soundM.bgmStop ();
 							Game_MyCtrl.mylift = null;
 							Game_WarpJudge.missf = true;
 							Game_WarpJudge.missc = 180;
@@ -335,13 +335,13 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 
-			moveY = Mathf.Ceil ((nx)/16f)*16f + w/2;
-			if(mx > moveY){
-				mx = moveY;
+			edge = Mathf.Ceil ((nx)/16f)*16f + w/2;
+			if(mx > edge){
+				mx = edge;
 			}
 		}
 		//ブロック左衝突判定
-		if(chkhitY[3] && !chkhitY[2])
+		if(chkhit[3] && !chkhit[2])
 		{
 			if(num == -1){
 				//新位置->Base
@@ -349,10 +349,10 @@ public class Game_SpHitBG : MonoBehaviour {
 				   Game_StageInit.fld [fmy1*Game_StageInit.fldw+fmx4] == 4 ||
 				   Game_StageInit.fld [fmy2*Game_StageInit.fldw+fmx4] == 4){
 					if(Game_MyCtrl.mymutd <= 0 && !Game_WarpJudge.missf){
-						sound.sePlay (14, 0.75f);
+						soundM.sePlay (14, 0.75f);
 
 						Game_MyCtrl.mylife--;
-						warpsc.DrawGuage (0);
+						bgWJ.DrawGuage (0);
 
 						//剣消し、スパジャンを戻す
 						Game_MyCtrl.myatn = 0;
@@ -366,8 +366,8 @@ public class Game_SpHitBG : MonoBehaviour {
 							Game_MyCtrl.mydam = 24;
 							Game_MyCtrl.mymutd = 120;
 						}else{
-							sound.sePlay (15, 0.75f);
-							sound.bgmStop ();
+							soundM.sePlay (15, 0.75f);
+							soundM.bgmStop ();
 							Game_MyCtrl.mylift = null;
 							Game_WarpJudge.missf = true;
 							Game_WarpJudge.missc = 180;
@@ -376,14 +376,14 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 
-			moveY = Mathf.Floor ((nnx)/16f)*16f - w/2;
-			if(mx < moveY){
-				mx = moveY;
+			edge = Mathf.Floor ((nnx)/16f)*16f - w/2;
+			if(mx < edge){
+				mx = edge;
 			}
 		}
 
 
-		if(onhitX[0] && (Mathf.Floor((ny)/16f)*16f<Mathf.Floor((wy)/16f)*16f))
+		if(onhit[0] && (Mathf.Floor((ny)/16f)*16f<Mathf.Floor((wy)/16f)*16f))
 		{
 			if(num == -1){
 				//新位置->Base
@@ -451,19 +451,19 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 
-			moveY = Mathf.Ceil ((ny)/16f)*16f + h/2;
-			if(my > moveY){
-				my = moveY;
+			edge = Mathf.Ceil ((ny)/16f)*16f + h/2;
+			if(my > edge){
+				my = edge;
 			}
 
 			if(vy < 0 && num == -1){
-				if(Game_MyCtrl.myj == 1)sound.sePlay (6, 0.75f);
+				if(Game_MyCtrl.myj == 1)soundM.sePlay (6, 0.75f);
 				Game_MyCtrl.myj = 0;
 				Game_MyCtrl.mydj = 0;
 				Game_MyCtrl.myfg = false;
 				Game_MyCtrl.mylift = null;
 			}
-			onhitX[1] = true;
+			onhit[1] = true;
 		}
 
 		//鎖
@@ -486,7 +486,7 @@ public class Game_SpHitBG : MonoBehaviour {
 				Game_MyCtrl.mylift = null;
 			}
 
-			if(Game_MyCtrl.myj == 0 && !chkhitY[0] && !onhitX[1] && Game_MyCtrl.mylift == null){
+			if(Game_MyCtrl.myj == 0 && !chkhit[0] && !onhit[1] && Game_MyCtrl.mylift == null){
 				Game_MyCtrl.myj = 1;
 			}
 			if(Game_MyCtrl.myj != 0){
@@ -499,7 +499,7 @@ public class Game_SpHitBG : MonoBehaviour {
 		if(num==-1)//プレーヤー座標
 		{
 			//上下判定
-			if(chkhitY[0] || onhitX[1])
+			if(chkhit[0] || onhit[1])
 			{
 				//下に移動
 				if(vy < 0)
@@ -511,7 +511,7 @@ public class Game_SpHitBG : MonoBehaviour {
 			}
 
 			//上に移動
-			if(chkhitY[1] && !chkhitY[0]){
+			if(chkhit[1] && !chkhit[0]){
 				//新位置->Base
 				if(vy > 0)
 				{
@@ -522,7 +522,7 @@ public class Game_SpHitBG : MonoBehaviour {
 			}
 
 			//左
-			if(chkhitY[2] && !chkhitY[3]){
+			if(chkhit[2] && !chkhit[3]){
 				if(vx < 0)
 				{
 					//左右の移動を無くす
@@ -530,7 +530,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vx = 0;
 				}
 			}
-			if(chkhitY[3] && !chkhitY[2]){
+			if(chkhit[3] && !chkhit[2]){
 				if(vx > 0)
 				{
 					//左右の移動を無くす
@@ -547,7 +547,7 @@ public class Game_SpHitBG : MonoBehaviour {
 			//左右を前回の移動方向へ
 
 			//下
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					//上下の移動を無くす
@@ -555,7 +555,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = 0;
 				}
 			}
-			if(chkhitY[1] && !chkhitY[0]){
+			if(chkhit[1] && !chkhit[0]){
 				if(vy > 0)
 				{
 					//上下の移動を無くす
@@ -563,7 +563,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = -0.125f;
 				}
 			}
-			if(chkhitY[2] && !chkhitY[3]){
+			if(chkhit[2] && !chkhit[3]){
 				if(vx < 0)
 				{
 					//左右反転
@@ -571,7 +571,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vx = cvx;
 				}
 			}
-			if(chkhitY[3] && !chkhitY[2]){
+			if(chkhit[3] && !chkhit[2]){
 				if(vx > 0)
 				{
 					//左右反転
@@ -582,7 +582,7 @@ public class Game_SpHitBG : MonoBehaviour {
 		}else if(num==15||num==18){//不死鳥
 			//上下のみ
 			//下
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					//上下の移動を無くす
@@ -590,7 +590,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = 0;
 				}
 			}
-			if(chkhitY[1] && !chkhitY[0]){
+			if(chkhit[1] && !chkhit[0]){
 				if(vy > 0)
 				{
 					//上下の移動を無くす
@@ -601,7 +601,7 @@ public class Game_SpHitBG : MonoBehaviour {
 		}else if(num==17){//ファイアプッシュ
 			//全方向反転
 			//下
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					//上下反転
@@ -610,7 +610,7 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 			//上
-			if(chkhitY[1] && !chkhitY[0]){
+			if(chkhit[1] && !chkhit[0]){
 				if(vy > 0)
 				{
 					//上下反転
@@ -619,7 +619,7 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 			//左
-			if(chkhitY[2] && !chkhitY[3]){
+			if(chkhit[2] && !chkhit[3]){
 				if(vx < 0)
 				{
 					//左右反転
@@ -627,7 +627,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vx = cvx;
 				}
 			}
-			if(chkhitY[3] && !chkhitY[2]){
+			if(chkhit[3] && !chkhit[2]){
 				if(vx > 0)
 				{
 					//左右反転
@@ -638,7 +638,7 @@ public class Game_SpHitBG : MonoBehaviour {
 		}else if(num==52 || num==56
 			 ||  num==61){//ジャンプ床
 			//下
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					//上下の移動を無くす
@@ -646,7 +646,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = 0;
 				}
 			}
-			if(chkhitY[1] && !chkhitY[0]){
+			if(chkhit[1] && !chkhit[0]){
 				if(vy > 0)
 				{
 					//上下の移動を無くす
@@ -655,7 +655,7 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 			//左
-			if(chkhitY[2] && !chkhitY[3]){
+			if(chkhit[2] && !chkhit[3]){
 				if(vx < 0)
 				{
 					//左右の移動を無くす
@@ -663,7 +663,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vx = 0;
 				}
 			}
-			if(chkhitY[3] && !chkhitY[2]){
+			if(chkhit[3] && !chkhit[2]){
 				if(vx > 0)
 				{
 					//左右の移動を無くす
@@ -676,7 +676,7 @@ public class Game_SpHitBG : MonoBehaviour {
 			   num==69||num==71||
 			   num==75||num==77||
 			   num==80||num==92){//自由空間
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					//上下の移動を無くす
@@ -684,7 +684,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = 0;
 				}
 			}
-			if(chkhitY[2] || (chkhitY[3] && vx != 0)){
+			if(chkhit[2] || (chkhit[3] && vx != 0)){
 				//左右の移動を無くす
 				cvx = 0;
 				vx = 0;
@@ -693,13 +693,13 @@ public class Game_SpHitBG : MonoBehaviour {
 			   num==81 ||
 			   num==93){//自由空間・反射
 			//上下判定
-			if(chkhitY[0] || (chkhitY[1] && vy != 0))
+			if(chkhit[0] || (chkhit[1] && vy != 0))
 			{
 				//上下の移動を無くす
 				cvx = 100f;
 				vy = 0;
 			}
-			if(chkhitY[2] || (chkhitY[3] && vx != 0))
+			if(chkhit[2] || (chkhit[3] && vx != 0))
 			{
 				//左右の移動を無くす
 				cvx = 100f;
@@ -709,7 +709,7 @@ public class Game_SpHitBG : MonoBehaviour {
 			  num==88){//反射(正面)
 			//正面位置反射
 			//下
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					cvy = 100f;
@@ -718,7 +718,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vx = 0;
 				}
 			}
-			if(chkhitY[1] && !chkhitY[0]){
+			if(chkhit[1] && !chkhit[0]){
 				if(vy > 0)
 				{
 					cvy = -100f;
@@ -728,7 +728,7 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 			}
 			//左
-			if(chkhitY[2] && !chkhitY[3]){
+			if(chkhit[2] && !chkhit[3]){
 				if(vx < 0)
 				{
 					cvy = 0;
@@ -737,7 +737,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vx = 0;
 				}
 			}
-			if(chkhitY[3] && !chkhitY[2]){
+			if(chkhit[3] && !chkhit[2]){
 				if(vx > 0)
 				{
 					cvy = 0;
@@ -749,14 +749,14 @@ public class Game_SpHitBG : MonoBehaviour {
 		}
 		else if(num==85){//反射(斜め)
 			//斜め反射
-			if(chkhitY[0] || chkhitY[1] || onhitX[1]){
+			if(chkhit[0] || chkhit[1] || onhit[1]){
 				if(vy != 0)
 				{
 					cvx = 100f;
 					vy = 0;
 				}
 			}
-			if(chkhitY[2] || (chkhitY[3] && vx != 0))
+			if(chkhit[2] || (chkhit[3] && vx != 0))
 			{
 				//左右の移動を無くす
 				cvx = 100f;
@@ -765,7 +765,7 @@ public class Game_SpHitBG : MonoBehaviour {
 		}
 		else if(num==87){//壁ずり
 			//下
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					cvx = Mathf.Sign (cvx)*7f;
@@ -774,7 +774,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = 0;
 				}
 			}
-			if(chkhitY[1] && !chkhitY[0]){
+			if(chkhit[1] && !chkhit[0]){
 				if(vy > 0)
 				{
 					//上下の移動を無くす
@@ -782,7 +782,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = -0.25f;
 				}
 			}
-			if(chkhitY[2] && !chkhitY[3]){
+			if(chkhit[2] && !chkhit[3]){
 				if(vx < 0)
 				{
 					cvx = 0.75f;
@@ -791,7 +791,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					vy = cvy;
 				}
 			}
-			if(chkhitY[3] && !chkhitY[2]){
+			if(chkhit[3] && !chkhit[2]){
 				if(vx > 0)
 				{
 					cvx = -0.75f;
@@ -802,14 +802,14 @@ public class Game_SpHitBG : MonoBehaviour {
 			}
 		}
 		else if(num==90){//ブロック
-			if(chkhitY[0] || onhitX[1]){
+			if(chkhit[0] || onhit[1]){
 				if(vy < 0)
 				{
 					cvy = -cvy;
 					vy = cvy;
 				}
 			}
-			if(chkhitY[2] || (chkhitY[3] && vx != 0)){
+			if(chkhit[2] || (chkhit[3] && vx != 0)){
 				//左右の移動を無くす
 				cvx = 0;
 				vx = 0;
