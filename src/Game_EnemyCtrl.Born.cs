@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 public partial class Game_EnemyCtrl : MonoBehaviour {
 
-    //ここから
     public void EBorn(int id , int num , float x , float y , bool die , float act0 , float act1 , GameObject parent) {
         myOB = GameObject.Find("My");
         enSR = this.GetComponent<SpriteRenderer>();
@@ -17,14 +16,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 0:
                 enBC.offset = new Vector2(0f, -2f);
                 enBC.size = new Vector2(14f, 18f);
-                x = x;
                 y = y + 4f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
             case 1:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(14f, 6f);
-                x = x;
                 y = y - 4f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
@@ -46,7 +43,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 59:
                 enBC.offset = new Vector2(0f, -4f);
                 enBC.size = new Vector2(14f, 22f);
-                x = x;
                 y = y + 8f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
@@ -56,8 +52,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 21:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(14f, 14f);
-                x = x;
-                y = y;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
             //骨
@@ -66,8 +60,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 16:
                 enBC.offset = new Vector2(0f,0f);
                 enBC.size = new Vector2(14f,22f);
-                x = x;
-                y = y;
                 enhitt[0] = 1;enhitt[1] = 1;
                 break;
             //巨大骨
@@ -83,7 +75,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 15:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(14f, 22f);
-                x = x;
                 y = y + 4f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
@@ -91,15 +82,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 17:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(22f, 22f);
-                x = x;
-                y = y;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
             //エイリアン親
             case 18:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(14f, 22f);
-                x = x;
                 y = y + 4f;
                 enhitt[0] = 1; enhitt[1] = 2;
                 break;
@@ -108,7 +96,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 20:
                 enBC.offset = new Vector2(0f, -4f);
                 enBC.size = new Vector2(14f, 14f);
-                x = x;
                 y = y + 4f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
@@ -116,15 +103,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 22:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(14f, 10f);
-                x = x;
-                y = y;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
             //よろい大将
             case 24:
                 enBC.offset = new Vector2(0f, -2f);
                 enBC.size = new Vector2(30f, 26f);
-                x = x;
                 y = y + 8f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
@@ -132,7 +116,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 25:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(16f, 32f);
-                x = x;
                 y = y - 8f;
                 enhitt[0] = 3; enhitt[1] = 2;
                 break;
@@ -140,7 +123,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 26:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(0f, 0f);
-                x = x;
                 y = y - 8f;
                 enhitt[0] = 0; enhitt[1] = 0;
                 break;
@@ -149,14 +131,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                 if (Game_StageInit.fld[(Mathf.FloorToInt(y / 16f)) * Game_StageInit.fldw + Mathf.FloorToInt(x / 16f)] == 12) {
                     enBC.offset = new Vector2(0f, -24f);
                     enBC.size = new Vector2(10f, 46f);
-                    x = x;
                     y = y - 4f;
                     act0 = 1;
                 }
                 else {
                     enBC.offset = new Vector2(0f, 24f);
                     enBC.size = new Vector2(10f, 46f);
-                    x = x;
                     y = y + 4f;
                     act0 = 0;
                 }
@@ -173,8 +153,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                 }
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(0f, 0f);
-                x = x;
-                y = y;
                 enhitt[0] = 0; enhitt[1] = 0;
                 break;
             //アクション用　踏める足場（大きいの
@@ -204,7 +182,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 45:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(16f, 32f);
-                x = x;
                 y = y - 8f;
                 enhitt[0] = 3; enhitt[1] = 1;
                 break;
@@ -212,8 +189,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 46:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(6f, 6f);
-                x = x;
-                y = y;
                 enhitt[0] = 1; enhitt[1] = 0;
                 break;
             //透明ブロック
@@ -225,23 +200,18 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                 }
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(14f, 14f);
-                x = x;
-                y = y;
                 enhitt[0] = 1; enhitt[1] = 0;
                 break;
             case 48:
             case 49:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(6f, 14f);
-                x = x;
-                y = y;
                 enhitt[0] = 1; enhitt[1] = 0;
                 break;
             //よろい骨
             case 57:
                 enBC.offset = new Vector2(0f, -4f);
                 enBC.size = new Vector2(22f, 22f);
-                x = x;
                 y = y + 8f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
@@ -249,7 +219,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 60:
                 enBC.offset = new Vector2(0f, 0f);
                 enBC.size = new Vector2(14f, 22f);
-                x = x;
                 y = y + 368f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;
@@ -257,7 +226,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 61:
                 enBC.offset = new Vector2(0f, -2f);
                 enBC.size = new Vector2(22f, 42f);
-                x = x;
                 y = y + 16f;
                 enhitt[0] = 1; enhitt[1] = 1;
                 break;

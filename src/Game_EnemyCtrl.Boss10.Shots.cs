@@ -425,7 +425,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             eny += envy;
         }
     }
-// 66-
 void Shot0() {
     // short-range bullet
     if (ent == 0) {
@@ -540,7 +539,6 @@ void Yoyo() {
     }
 }
 
-// 68-69
 void SwordS() {
     // Slash
     if (ent == 0) {
@@ -562,7 +560,7 @@ void SwordS() {
             DestroyEnemy();
             return;
         }
-        enSR.color = new Color(1f, 1f, 1f, 1f - ((float)ent / 10f));
+        enSR.color = new Color(1f, 1f, 1f, 1f - (ent / 10f));
     }
 }
 void SwordW() {
@@ -622,7 +620,6 @@ void SwordF() {
     }
 }
 
-// 70-71
 void Grenade0() {
     // Grenade0 downfall
     if (ent == 0) {
@@ -668,14 +665,14 @@ void Teal() {
     if (enp == null) {
         DestroyEnemy();
     } else {
-        Vector3 enposV = enp.GetComponent<Game_EnemyCtrl>().GetPos();
+        Vector3 enpp = enp.GetComponent<Game_EnemyCtrl>().GetPos();
         enSR.sprite = Teal_Chr[0];
-        if (enposV.x <= Game_MyCtrl.myx) {
-            enx = enposV.x + 24f;
+        if (enpp.x <= Game_MyCtrl.myx) {
+            enx = enpp.x + 24f;
             enSR.flipX = false;
             enSR.flipY = false;
         } else {
-            enx = enposV.x - 24f;
+            enx = enpp.x - 24f;
             enSR.flipX = true;
             enSR.flipY = false;
         }
@@ -685,7 +682,6 @@ void Teal() {
     }
 }
 
-// 72-73
 void Laser0() {
     // laser
     if (ent == 0) {
@@ -789,7 +785,6 @@ void ShockW() {
     }
 }
 
-// 108-111
 void Missile0() {
     // lock on missile
     if (ent == 0) {
@@ -893,7 +888,6 @@ void FlameB() {
     }
 }
 
-// 140-142
 void Shot3() {
     // Grenade1 downfall
     if (ent == 0) {

@@ -258,7 +258,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		envx = 0.0f;
 		envy = 0.0f;
 		
-		float num;
+		float rn;
 		if(!endie){
 			switch((int)ena[1]){
 				case 0:
@@ -406,14 +406,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					ena[2]--;
 					if(ena[2] == 0.0f){
 						soundM.sePlay(5,0.75f);
-						num = Random.value;
-						if(num < 0.4f){ // Jump
+						rn = Random.value;
+						if(rn < 0.4f){ // Jump
 							ena[1] = 1.0f;
 							ena[2] = 9.0f;
 							encvx = Mathf.Min((Game_MyCtrl.myx - enx + Mathf.Sign(Game_MyCtrl.myx - enx)*20.0f)/44.0f, 16.0f);
 							encvy = 5.625f;
 						}
-						else if(num < 0.7f){
+						else if(rn < 0.7f){
 							ena[1] = 2.0f;
 							ena[2] = 3.0f;
 							if(enx <= Game_MyCtrl.myx){

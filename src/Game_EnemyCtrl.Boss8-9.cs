@@ -135,9 +135,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				ena[2]--;
 				if(ena[2]==0){
 //選択
-					float er=Random.value;
+					float rn=Random.value;
 					
-					if(er<0.2f){
+					if(rn<0.2f){
 //体当たり
 						
 						ena[1]=1;
@@ -145,7 +145,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						encvx=Mathf.Min((Game_MyCtrl.myx-enx)/34,16);
 						encvy=8.625f;
 						
-					}else if(er<0.6f){
+					}else if(rn<0.6f){
 //飛びながら移動
 						
 						ena[1]=2;
@@ -215,9 +215,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				}
 				if(ena[2]==0){
 //選択
-					float er=Random.value;
+					float rn=Random.value;
 
-					if(er<0.5f){
+					if(rn<0.5f){
 //連続こうげき
 						
 						ena[1]=4;
@@ -249,9 +249,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				}
 				if(ena[2]==0){
 //選択
-					float er=Random.value;
+					float rn=Random.value;
 
-					if(er<0.5f){
+					if(rn<0.5f){
 //連続こうげき
 						
 						ena[1]=4;
@@ -507,9 +507,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				}
 				if(ena[2]==0){
 //選択
-					float er=Random.value;
+					float rn=Random.value;
 					
-					if(er<0.7f){
+					if(rn<0.7f){
 //攻撃
 						
 						ena[1]=2;

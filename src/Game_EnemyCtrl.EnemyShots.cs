@@ -8,11 +8,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		if (ent == 0)
 		{
 			enlife = 0.5f;
-			float eng = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx);
-			if (ena[0] % 3 == 0) eng -= 0.523598775f;
-			if (ena[0] % 3 == 2) eng += 0.523598775f;
-			encvx = Mathf.Cos(eng) * 5.0f;
-			encvy = Mathf.Sin(eng) * 5.0f;
+			float d = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx);
+			if (ena[0] % 3 == 0) d -= 0.523598775f;
+			if (ena[0] % 3 == 2) d += 0.523598775f;
+			encvx = Mathf.Cos(d) * 5.0f;
+			encvy = Mathf.Sin(d) * 5.0f;
 
 			if (0 <= encvx)
 			{
@@ -376,8 +376,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
 			// 周回座標
 			Vector3 enpp = enp.GetComponent<Game_EnemyCtrl>().GetPos();
-			float wx = enpp.x + (Mathf.Cos(ena[2] * 0.0174532925f) * 32);
-			float wy = (enpp.y - 4.0f) + (Mathf.Sin(ena[2] * 0.0174532925f) * -32);
+			float wx = enpp.x + (Mathf.Cos(ena[2] * Mathf.Deg2Rad) * 32);
+			float wy = (enpp.y - 4.0f) + (Mathf.Sin(ena[2] * Mathf.Deg2Rad) * -32);
 
 			encvx = wx - enx;
 			encvy = wy - eny;
@@ -638,9 +638,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		{
 			if (ent == 20)
 			{
-				float eng = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx);
-				encvx = Mathf.Cos(eng) * 5.0f;
-				encvy = Mathf.Sin(eng) * 5.0f;
+				float d = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx);
+				encvx = Mathf.Cos(d) * 5.0f;
+				encvy = Mathf.Sin(d) * 5.0f;
 			}
 			envx = envx + encvx;
 			envy = envy + encvy;
@@ -697,7 +697,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			}
 			else
 			{
-				a = (ena[0] * 0.0174532925f); // 固定角
+				a = (ena[0] * Mathf.Deg2Rad); // 固定角
 			}
 
 			encvx = Mathf.Cos(a) * 3.5f;

@@ -328,7 +328,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 												}
 											}
 
-											i = (int)Mathf.Max(Mathf.Round((float)((w+h)/8/4))-1, 0);
+											i = (int)Mathf.Max(Mathf.Round((w+h)/8/4)-1, 0);
 											enpEB.EnemyBorn(-1, 96, 
 											                       enx+px, eny+py,
 											                       false, i,
@@ -394,7 +394,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 												}
 											} else {
 												if (42<=enn && enn<46){
-													i = (int)Mathf.Max(Mathf.Round((float)((w+h)/8/4))-1, 0);
+													i = (int)Mathf.Max(Mathf.Round((w+h)/8/4)-1, 0);
 													enpEB.EnemyBorn(-1, 96, 
 													                       enx+px, eny+py,
 													                       false, i,
@@ -413,7 +413,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 													return;
 												}
 
-												i = (int)Mathf.Max(Mathf.Round((float)((w+h)/8/4))-1, 0);
+												i = (int)Mathf.Max(Mathf.Round((w+h)/8/4)-1, 0);
 												enpEB.EnemyBorn(-1, 96, 
 												                       enx+px, eny+py,
 												                       false, i,
